@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Fenvero.RoSyVision.Vellelix
+{
+	/// <summary>
+	/// The exception that is thrown by components in the Fenvero.RoSyVision.Vellelix namespace when the operation is invalid in the current state.
+	/// This indicates an error in the programm.
+	/// </summary>
+	public class EnvironmentException : Exception
+	{
+		/// <summary>
+		/// Initializes a new instance of the <see cref="EnvironmentException"/> class.
+		/// </summary>
+		public EnvironmentException()
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="EnvironmentException"/> class with a specified error message.
+		/// </summary>
+		/// <param name="message">The message that describes the error.</param>
+		public EnvironmentException(string message)
+			: base(message)
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="EnvironmentException"/> class with serialized data.
+		/// </summary>
+		/// <param name="info">The <see cref="SerializationInfo"/> that holds the serialized object data about the exception being thrown.</param>
+		/// <param name="context">The <see cref="StreamingContext"/> that contains contextual information about the source or destination.</param>
+		protected EnvironmentException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the <see cref="EnvironmentException"/> class with a specified error message and a reference to the inner exception that is the cause of this exception.
+		/// </summary>
+		/// <param name="message">The error message that explains the reason for the exception.</param>
+		/// <param name="innerException">The exception that is the cause of the current exception. If the innerException parameter is not a null reference, the current exception is raised in a catch block that handles the inner exception.</param>
+		public EnvironmentException(string message, Exception innerException)
+			: base(message, innerException)
+		{
+		}
+	}
+}
