@@ -5,7 +5,6 @@ using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Model.Elements;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Extensions;
 
 using Fenvero.RoSyVision.Model.Graphics;
 using Microsoft.Win32.SafeHandles;

@@ -18,7 +18,7 @@ namespace Fenvero.RoSyVision.Vellelix
     /// </summary>
     public class VellelixElementLoader
     {
-        private static readonly Logging.ILog log = Logging.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         private IntPtr vellelixHandle;
 

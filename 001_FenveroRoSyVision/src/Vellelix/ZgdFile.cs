@@ -5,9 +5,7 @@ using System.Text;
 using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Extensions;
 using Fenvero.Util.Logging;
-using Array=Fenvero.RoSyVision.Model.Geometry.Array;
 
 namespace Fenvero.RoSyVision.Vellelix
 {

@@ -1,7 +1,5 @@
 using Fenvero.RoSyVision.Etka.Controller.EditPolicies;
-using Fenvero.RoSyVision.Vellelix.Controller;
 using Fenvero.RoSyVision.Vellelix.Model.Elements;
-using Fenvero.RoSyVision.Vellelix.Model.Viewer;
 
 namespace Fenvero.RoSyVision.Etka.Controller
 {

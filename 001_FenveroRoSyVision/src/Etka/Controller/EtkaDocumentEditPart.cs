@@ -5,7 +5,6 @@ using System.Reflection;
 
 using Fenvero.Util;
 using Fenvero.Util.Logging;
-using Fenvero.Util.Settings;
 
 using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Model.Text;
@@ -23,9 +22,7 @@ using System.Drawing;
 
 using Fenvero.RoSyVision.Etka.Controller.Requests;
 using Fenvero.RoSyVision.Etka.Editor;
-using Fenvero.RoSyVision.Model.Support;
 using Fenvero.RoSyVision.View.Figures;
-using Fenvero.RoSyVision.View.SimpleFigures;
 namespace Fenvero.RoSyVision.Etka.Controller
 {
     [System.Reflection.Obfuscation(Feature = "renaming",

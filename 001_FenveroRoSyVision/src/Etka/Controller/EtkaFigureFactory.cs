@@ -3,7 +3,6 @@ using System.Drawing;
 
 using Fenvero.Util;
 using Fenvero.Util.Logging;
-using Fenvero.Util.Settings;
 
 using Fenvero.RoSyVision.Core.View;
 
@@ -14,7 +13,6 @@ using Fenvero.RoSyVision.Controller;
 using Fenvero.RoSyVision.Model.Elements;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.Etka.Model;
-using Fenvero.RoSyVision.View.SimpleFigures;
 using Fenvero.RoSyVision.View.Figures;
 using Fenvero.RoSyVision.Vellelix.Model.Elements;
 using Fenvero.RoSyVision.Etka.Controller;

@@ -3,8 +3,8 @@ using System.Reflection;
 
 using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
-using Fenvero.RoSyVision.Vellelix.Extern.Rst;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Rst;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.Vellelix.Model.Elements;
 using Fenvero.Util.Logging;

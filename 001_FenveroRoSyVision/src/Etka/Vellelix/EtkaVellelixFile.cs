@@ -4,8 +4,8 @@ using System.Reflection;
 using Fenvero.RoSyVision.Etka.Vellelix.Extern;
 using Fenvero.RoSyVision.Vellelix;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
-using Fenvero.RoSyVision.Vellelix.Extern.VellelixDef;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.VellelixDef;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 
 namespace Fenvero.RoSyVision.Etka.Vellelix

@@ -2,12 +2,10 @@ using System.Reflection;
 using Fenvero.RoSyVision.Core.Controller;
 using Fenvero.RoSyVision.Etka.Controller;
 using Fenvero.RoSyVision.Etka.Editor;
-using Fenvero.RoSyVision.Etka.Editor.Menu;
 using Fenvero.RoSyVision.Etka.Vellelix;
 using Fenvero.RoSyVision.Vellelix;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.WinForms.Editor;
-using Fenvero.RoSyVision.WinForms.Editor.Actions;
 using Fenvero.RoSyVision.WinForms.Editor.StatusBar;
 using Fenvero.Util.Logging;
 

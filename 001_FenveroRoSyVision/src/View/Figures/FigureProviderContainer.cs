@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Reflection;
 using Fenvero.RoSyVision.Core.View;
 using Fenvero.RoSyVision.Core.View.Layouts;
-using Fenvero.RoSyVision.Model.Core.View;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.WinForms.Model.Geometry;
 using Fenvero.Util.Logging;

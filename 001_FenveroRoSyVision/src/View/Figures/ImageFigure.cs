@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Fenvero.RoSyVision.Core.View;
 using Fenvero.RoSyVision.Model.Elements;
 using Fenvero.RoSyVision.Model.Geometry;
-using Fenvero.RoSyVision.WinForms.Viewer.EventArgs;
 using Fenvero.RoSyVision.WinForms.Model.Geometry;
 
 

@@ -1,7 +1,7 @@
 namespace Fenvero.RoSyVision.Core.Controller.EditPolicies {
     using System.Collections.Generic;
     using Editor;
-    using Model.Core;
+    using Fenvero.RoSyVision.Model.Core;
     using Fenvero.Util;
 
     /// <summary>

@@ -142,7 +142,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
                 }
 
                 // ensures that the selected item is visible within the viewport
-                if (this.SourceEditPart.SelectionState != Editing.SelectionState.None)
+                if (this.SourceEditPart.SelectionState != EditPartSelectionState.None)
                 {
                     // CurrentViewer is assumed to be set here, because the press on this viewer
                     // stored it.
@@ -194,7 +194,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
         /// </summary>
         protected virtual void PerformConditionalSelection()
         {
-            if (this.SourceEditPart.SelectionState == Editing.SelectionState.None)
+            if (this.SourceEditPart.SelectionState == EditPartSelectionState.None)
             {
                 this.PerformSelection();
             }

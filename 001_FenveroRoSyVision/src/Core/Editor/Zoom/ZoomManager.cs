@@ -6,7 +6,6 @@ using Fenvero.RoSyVision.Core.View;
 using Fenvero.RoSyVision.Core.View.Viewport;
 using Fenvero.Util;
 using Fenvero.Util.Logging;
-using Fenvero.Util.Property;
 
 namespace Fenvero.RoSyVision.Core.Editor.Zoom {
     /// <summary>

@@ -44,7 +44,7 @@ namespace Fenvero.RoSyVision.Core.View.Viewport
         		if (control != null) {
         			// The scroll extent starts at the figure's current size, rounded to whole
         			// pixels.
-        			control.AutoScrollMinSize = Size.Round(Bounds.Size);
+        			control.AutoScrollMinSize = System.Drawing.Size.Round(Bounds.Size);
         		}
         		// The remembered scroll position is reset so the next paint of the new control
         		// compares against a fresh baseline.
@@ -194,7 +194,7 @@ namespace Fenvero.RoSyVision.Core.View.Viewport
         		return;
         	}
   			// The scroll extent follows the preferred size; it is only written when it changes.
-  			Size s = Size.Round(PreferredSize);
+  			Size s = System.Drawing.Size.Round(PreferredSize);
   			if (control.AutoScrollMinSize != s) {
   				control.AutoScrollMinSize = s;
   			}

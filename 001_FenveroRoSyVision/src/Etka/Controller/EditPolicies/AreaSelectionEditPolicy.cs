@@ -145,7 +145,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
                 return;
             }
             // Hover feedback is shown only once, and only while the area is not selected.
-            if (isFeedbackShown || SelectionState != SelectableState.Normal)
+            if (isFeedbackShown || SelectionState != EditPartSelectionState.None)
             {
                 return;
             }

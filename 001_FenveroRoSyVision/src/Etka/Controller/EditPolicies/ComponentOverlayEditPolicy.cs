@@ -114,7 +114,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 			};
 
 			RectangleF bounds = HostFigure.Bounds;
-			float inflateSize = imageElement.InflateSize;
+			float inflateSize = (float)imageElement.InflateSize;
 			bounds.Inflate(inflateSize, inflateSize);
 			figure.Bounds = bounds;
 

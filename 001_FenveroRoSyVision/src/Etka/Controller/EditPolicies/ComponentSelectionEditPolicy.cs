@@ -197,7 +197,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 			};
 
 			RectangleF bounds = HostFigure.Bounds;
-			float inflateSize = imageElement.InflateSize;
+			float inflateSize = (float)imageElement.InflateSize;
 			// Example: host bounds (10, 10, 20, 20) with an inflate size of 2 become (8, 8, 24,
 			// 24).
 			bounds.Inflate(inflateSize, inflateSize);
@@ -297,7 +297,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 					{
 						AddFeedback(FeedbackFigure);
 					}
-					else if (SelectionState != EditPartSelectionState.NotSelected)
+					else if (SelectionState != EditPartSelectionState.None)
 					{
 						ShowSelection();
 					}
@@ -320,7 +320,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 			}
 
 			// Hover feedback is shown only once and never over a selected host.
-			if (isFeedbackShown || SelectionState != EditPartSelectionState.NotSelected)
+			if (isFeedbackShown || SelectionState != EditPartSelectionState.None)
 			{
 				return;
 			}

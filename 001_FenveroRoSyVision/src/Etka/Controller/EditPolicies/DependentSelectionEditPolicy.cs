@@ -62,7 +62,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 				{
 					SelectDependentElements();
 				}
-				else if (SelectionState == EditPartSelectionState.NotSelected)
+				else if (SelectionState == EditPartSelectionState.None)
 				{
 					DeselectDependentElements();
 				}

@@ -36,7 +36,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 			figure.ImageElement = imageElement;
 
 			RectangleF bounds = HostFigure.Bounds;
-			float inflateSize = imageElement.InflateSize;
+			float inflateSize = (float)imageElement.InflateSize;
 			bounds.Inflate(inflateSize, inflateSize);
 			figure.Bounds = bounds;
 

@@ -5,7 +5,6 @@ using Fenvero.RoSyVision.Core.Controller;
 using Fenvero.RoSyVision.Core.Editor;
 using Fenvero.RoSyVision.Core.Editor.Tools;
 using Fenvero.RoSyVision.Core.Model;
-using Fenvero.RoSyVision.Etka.Editor.Menu;
 
 namespace Fenvero.RoSyVision.Etka.Editor.Tools
 {

@@ -3,9 +3,8 @@ using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Graphics;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Adm;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
-using Fenvero.RoSyVision.Vellelix.Extern.Rst;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Rst;
 using Fenvero.RoSyVision.Vellelix.Model.Geometry;
 using Fenvero.Util.Logging;
 

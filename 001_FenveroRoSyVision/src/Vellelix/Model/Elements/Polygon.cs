@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Fenvero.RoSyVision.Model.Elements;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Vellelix.Extern;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.Vellelix.Model.Geometry;
 using Fenvero.Util;

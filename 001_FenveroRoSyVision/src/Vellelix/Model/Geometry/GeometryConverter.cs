@@ -1,6 +1,6 @@
 using Fenvero.RoSyVision.Model.Geometry;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
-using Fenvero.RoSyVision.Vellelix.Extern.Rst;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Rst;
 using Fenvero.RoSyVision.Vellelix.Model.Geometry;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Fenvero.RoSyVision.Model.Geometry;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
 
 namespace Fenvero.RoSyVision.Vellelix.Model.Geometry
 {

@@ -1,6 +1,6 @@
 using System;
 using Fenvero.RoSyVision.Model.Geometry;
-using Fenvero.RoSyVision.Vellelix.Extern.Clg;
+using static Fenvero.RoSyVision.Vellelix.Extern.Clg;
 
 namespace Fenvero.RoSyVision.Vellelix.Model.Geometry
 {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Imaging;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Image;
-using Fenvero.RoSyVision.Vellelix.Db;
 using Fenvero.RoSyVision.Vellelix.Extern;
 using Fenvero.RoSyVision.Vellelix.Model.Geometry;
 using System.Reflection;

@@ -1,15 +1,12 @@
 using System;
 using System.Text;
-using Fenvero.RoSyVision.Model.Geometry.Intern;
 using Fenvero.RoSyVision.Model.Graphics;
-using Fenvero.RoSyVision.Model.Graphics.Intern;
 using Fenvero.RoSyVision.Model.Text;
 using Fenvero.RoSyVision.Vellelix.Extern;
 using Fenvero.RoSyVision.Vellelix.Model.Geometry;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Vellelix.Model.Graphics;
-using Fenvero.RoSyVision.Model.Core.Intern;
 using System.Resources;
 using Fenvero.RoSyVision.Model.Core;
 
