@@ -66,7 +66,7 @@ namespace Fenvero.RoSyVision.Vellelix
         /// </summary>
         public static void InitEnvironment()
         {
-            string newEnvironment = Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_PATH;
+            string newEnvironment = Settings.Default.ROSY_PATH;
 
             bool isAbsolute = false;
             // A process environment ROSY_PATH overrides the setting and is treated as absolute, so
@@ -125,27 +125,27 @@ namespace Fenvero.RoSyVision.Vellelix
 
             // This must run after ROSY_PATH is resolved, because relative sub paths are combined
             // with resolvedRoSyPath.
-            SetRosyPath("ROSY_ERR", Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_ERR);
-            SetRosyPath("ROSY_FONTS", Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_FONTS);
+            SetRosyPath("ROSY_ERR", Settings.Default.ROSY_ERR);
+            SetRosyPath("ROSY_FONTS", Settings.Default.ROSY_FONTS);
 
-            if (Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_MSGFILE != null)
+            if (Settings.Default.ROSY_MSGFILE != null)
             {
                 string msgFileName;
-                if (Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_MSGPATH != null)
+                if (Settings.Default.ROSY_MSGPATH != null)
                 {
-                    msgFileName = Path.Combine(Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_MSGPATH, Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_MSGFILE);
+                    msgFileName = Path.Combine(Settings.Default.ROSY_MSGPATH, Settings.Default.ROSY_MSGFILE);
                 }
                 else
                 {
-                    msgFileName = Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_MSGFILE;
+                    msgFileName = Settings.Default.ROSY_MSGFILE;
                 }
 
                 SetRosyPath("ROSY_MSGFILE", msgFileName);
             }
 
-            if (Fenvero.RoSyVision.WinForms.Settings.Settings.Default.VA_MAXWDWNR != null)
+            if (Settings.Default.VA_MAXWDWNR != null)
             {
-                SetEnvironmentVariable("VA_MAXWDWNR", Fenvero.RoSyVision.WinForms.Settings.Settings.Default.VA_MAXWDWNR);
+                SetEnvironmentVariable("VA_MAXWDWNR", Settings.Default.VA_MAXWDWNR);
             }
 #endregion
         }
@@ -170,7 +170,7 @@ namespace Fenvero.RoSyVision.Vellelix
             {
                 // When no ROSY_PATH is configured, the relative sub path is used without resolving
                 // it against a root, even if ROSY_PATH came from the environment.
-                if (Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_PATH == null)
+                if (Settings.Default.ROSY_PATH == null)
                 {
                     absolutePath = subPath;
                 }
@@ -181,7 +181,7 @@ namespace Fenvero.RoSyVision.Vellelix
                 else
                 {
                     absolutePath = Path.Combine(
-                     Fenvero.RoSyVision.WinForms.Settings.Settings.Default.ROSY_PATH,
+                     Settings.Default.ROSY_PATH,
                      subPath);
                 }
 
