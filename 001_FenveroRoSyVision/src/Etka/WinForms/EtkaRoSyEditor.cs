@@ -44,7 +44,12 @@ namespace Fenvero.RoSyVision.Etka.WinForms
 		/// </summary>
 		protected override void InitializeGraphicalViewer()
 		{
-			// Only defers to the base; kept as the hook for viewer setup specific to this editor.
+			// The viewer keeps its selection in an EtkaSelectionManager, so a selection can be
+			// fixed (EtkaDocumentEditPart.AppendFixedTextSelection).
+			if (!(GraphicalViewer.SelectionProvider is EtkaSelectionManager))
+			{
+				GraphicalViewer.SelectionProvider = new EtkaSelectionManager(GraphicalViewer);
+			}
 			base.InitializeGraphicalViewer();
 		}
 	}
