@@ -46,6 +46,63 @@ namespace Fenvero.RoSyVision.Vellelix.Extern {
     }
     
     /// <summary>
+    /// Element type codes returned by igsl_inqtypdiscrim. The kinds a drawing holds reuse the
+    /// record-type codes of Rectype (POINT2D 40, POLYLINE2D 45, ELLIARC2D 47, TEXTLINE2D 55,
+    /// SIMPLEAREA 82, CONNECTAREA 83, COMPAREA 84, QTINVOKE 87, MRCIINVOKE 89); the other members
+    /// only need distinct values. The stand-in library (stubs/dib/dib.c) returns the same numbers.
+    /// </summary>
+    public enum VELLELIX_VELLELIX_TYPES {
+
+      VELLELIX_DOT = 40,
+
+      VELLELIX_POLYLINE = 45,
+
+      VELLELIX_TEXTLINE = 55,
+
+      VELLELIX_ELLARC = 47,
+
+      VELLELIX_ZGDIMAGE = 87,
+
+      VELLELIX_MRIMAGE = 89,
+
+      /// <summary>
+      /// Simple area: one loop.
+      /// </summary>
+      VELLELIX_POLYGON = 82,
+
+      VELLELIX_OLD_POLYGON = 81,
+
+      /// <summary>
+      /// Connected area: an outer loop and its holes.
+      /// </summary>
+      VELLELIX_CONTUR_LINES = 83,
+
+      /// <summary>
+      /// Compound area: several loops.
+      /// </summary>
+      VELLELIX_POLYGON_GROUP = 84,
+
+      VELLELIX_POINTARROW = 41,
+
+      VELLELIX_BASICARROW = 58,
+
+      VELLELIX_82_POLYGON = 50,
+
+      VELLELIX_OBSOLETE2 = 52,
+
+      VELLELIX_ELLIPSE = 51,
+    }
+
+    /// <summary>
+    /// Collection types for icol_create beyond Icol.IcolType. A file collection starts out holding
+    /// every element of the drawing in file order.
+    /// </summary>
+    public enum VELLELIX_ISN_COLLECTION_TYPES {
+
+      ISN_FILE_COLLECTION = 1,
+    }
+
+    /// <summary>
     /// Packs all text options into one 32-bit word. From bit 0 upward: gravity (4 bits), wrap,
     /// align and dir (2 bits each), eleven 1-bit flags in bits 10 to 20, and filler in bits 21 to
     /// 31.

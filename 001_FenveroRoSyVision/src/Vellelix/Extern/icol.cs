@@ -19,6 +19,23 @@ namespace Fenvero.RoSyVision.Vellelix.Extern
         public const int ICOL_MULTI_C = 5;               //* multiple access */
 
         /// <summary>
+        /// Collection type of a plain element collection (the same value as ICOL_ISNTYPE_C).
+        /// </summary>
+        public enum IcolType
+        {
+            IO_GENERIC = 0,
+        }
+
+        /// <summary>
+        /// Sort type passed as i_subkey to icol_create; entries come back in insertion order, or by
+        /// the user key set with icol_userkey.
+        /// </summary>
+        public enum IcolSortType
+        {
+            ICOL_SG = 0,
+        }
+
+        /// <summary>
         /// Negative key positions select special subkeys rather than an offset.
         /// </summary>
         public const int ICOL_VOIDSUBKEYPOS_C = -20;              //* second key pos of collection of type ICOL_VOID */

@@ -1,0 +1,17 @@
+namespace Fenvero.RoSyVision.Vellelix.Extern
+{
+    /// <summary>
+    /// Severity passed as i_severity to a handler installed with bas_setmsghandler, from the most
+    /// to the least severe. This is not Bas.SeverityCodes. The stand-in library stores the handler
+    /// but never calls it, so these values are the project's own.
+    /// </summary>
+    internal enum GeosysMsgCode
+    {
+        VELLELIX_MSGBLOCKEDFATAL = 0,
+        VELLELIX_MSGFATAL = 1,
+        VELLELIX_MSGERR = 2,
+        VELLELIX_MSGINFO = 3,
+        VELLELIX_MSGDEBUG1 = 4,
+        VELLELIX_MSGDEBUG2 = 5,
+    }
+}
