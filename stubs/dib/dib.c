@@ -1472,13 +1472,15 @@ static uint32_t cmap(const CMap *cm, uint32_t c)
 static int sample(Doc *d, El *inst, RBOX *box, const LIN *m2v, const char *cmf, El *area, double eps, int alpha,
                   int bmlength, unsigned char *o, int *kept, int *total)
 {
-    int w = box->rechts - box->links, h = box->oben - box->unten;
+    long long lw = (long long)box->rechts - box->links, lh = (long long)box->oben - box->unten;
     El *ra = &d->el[inst->ref];
     LIN iv, il = instlin(inst);
     CMap cm;
-    w = w < 0 ? 0 : w; h = h < 0 ? 0 : h;
-    *kept = 0; *total = w * h;
-    if (!o || (long long)bmlength < 4LL * w * h) return E_PAR;
+    lw = lw < 0 ? 0 : lw; lh = lh < 0 ? 0 : lh;
+    *kept = *total = 0;
+    if (!o || bmlength < 4 * lw * lh) return E_PAR;
+    int w = (int)lw, h = (int)lh;
+    *total = w * h;
     if (!inv2(m2v, &iv)) return E_EMPTY;
     cmload(cmf, &cm);
     for (int l = 0; l < h; l++)
