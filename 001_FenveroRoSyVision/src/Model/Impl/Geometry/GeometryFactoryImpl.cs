@@ -77,6 +77,11 @@ namespace Fenvero.RoSyVision.Model.Impl.Geometry
       return new Vector(x, y);
     }
 
+    public override IMatrix CreateIMatrix()
+    {
+      return new Matrix();
+    }
+
     #endregion Factory methods
   }
 }

@@ -1,3 +1,4 @@
+using System;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Graphics;
 
@@ -33,6 +34,21 @@ namespace Fenvero.RoSyVision.Model.Impl.Graphics
 
     #region Factory methods
 
+    /// <summary>
+    /// Supports IColor and IFont, each through its parameterless factory method; any other type
+    /// throws.
+    /// </summary>
+    public override object Create(Type type)
+    {
+      if (type == typeof(IColor))
+        return CreateIColor();
+
+      if (type == typeof(IFont))
+        return CreateIFont();
+
+      throw new ArgumentException("Invalid type: " + type);
+    }
+
     public override IColor CreateIColor()
     {
       return new Color();
@@ -43,6 +59,11 @@ namespace Fenvero.RoSyVision.Model.Impl.Graphics
       // Byte parameters keep each channel within 0–255, so callers holding wider values must
       // convert before calling.
       return new Color(red, green, blue);
+    }
+
+    public override IFont CreateIFont()
+    {
+      return new Font();
     }
 
     #endregion Factory methods

@@ -1,4 +1,8 @@
 using Fenvero.RoSyVision.Model.Geometry;
+using PointAdapter = Fenvero.RoSyVision.Model.Impl.Geometry.Point;
+using RectangleAdapter = Fenvero.RoSyVision.Model.Impl.Geometry.Rectangle;
+using SizeAdapter = Fenvero.RoSyVision.Model.Impl.Geometry.Size;
+using VectorAdapter = Fenvero.RoSyVision.Model.Impl.Geometry.Vector;
 namespace Fenvero.RoSyVision.WinForms.Model.Geometry {
     /// <summary>
     /// Supplies the WinForms adapter types behind the geometry interfaces. Every Create call
