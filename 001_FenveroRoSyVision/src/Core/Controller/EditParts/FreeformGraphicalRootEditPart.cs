@@ -117,14 +117,5 @@ namespace Fenvero.RoSyVision.Core.Controller.EditParts {
         /// ScalableRootEditPart, which uses LayerConstants.Id.
         /// </summary>
         private object id = new object();
-
-
-        private class FeedbackLayer : FreeformLayer {
-
-            public FeedbackLayer() {
-                // Disabled, so it does not take part in input handling.
-                IsEnabled = false;
-            }
-        }
     }
 }
