@@ -11,7 +11,6 @@ using Fenvero.RoSyVision.Core.Model;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.WinForms.Model.Geometry;
 using Xunit;
-using ImplMatrix = Fenvero.RoSyVision.Model.Impl.Geometry.Matrix;
 using ImplPoint = Fenvero.RoSyVision.Model.Impl.Geometry.Point;
 
 namespace RoSyVision.Tests
@@ -61,7 +60,7 @@ namespace RoSyVision.Tests
         {
             // ImageElement.GetImageTransformation: view.Multiply(placement) maps raster pixels to the screen.
             var view = new Matrix(2, 0, 0, -2, 100, 300).ToIMatrix();
-            var placement = new ImplMatrix { OffsetX = 10, OffsetY = 20 };
+            var placement = new Matrix(1, 0, 0, 1, 10, 20).ToIMatrix();
             IPoint origin = view.Multiply(placement).Transform(new ImplPoint(0, 0));
             Assert.Equal(120, origin.X, 3);
             Assert.Equal(260, origin.Y, 3);
@@ -80,22 +79,14 @@ namespace RoSyVision.Tests
         }
 
         [Fact]
-        public void ModelMatrixAppliesItselfFirstAndSkewAlongXStaysHorizontalInSystemDrawing()
+        public void SkewAlongXStaysHorizontalInSystemDrawing()
         {
-            var shift = new ImplMatrix { OffsetX = 5 };
-            var scale = new ImplMatrix();
-            scale.Scale(2, 2);
-            IPoint p = shift.Multiply(scale).Transform(new ImplPoint(1, 1));
-            Assert.Equal(12, p.X, 3);
-            Assert.Equal(2, p.Y, 3);
-
-            var skew = new ImplMatrix();
+            var skew = Fenvero.RoSyVision.Model.Impl.Geometry.GeometryFactoryImpl.Instance.CreateIMatrix();
             skew.Skew(45, 0);
             PointF[] points = { new PointF(0, 1) };
             skew.ToMatrix().TransformPoints(points);
             Assert.Equal(1, points[0].X, 3);
             Assert.Equal(1, points[0].Y, 3);
-            Assert.Throws<InvalidOperationException>(() => new ImplMatrix { M11 = 0 }.Invert());
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Fenvero.RoSyVision.Model.Impl.Geometry
 
     public override IMatrix CreateIMatrix()
     {
-      return new Matrix();
+      return new Fenvero.RoSyVision.WinForms.Model.Geometry.MatrixAdapter();
     }
 
     #endregion Factory methods
