@@ -82,7 +82,7 @@ namespace Fenvero.RoSyVision.Controller {
         protected virtual IEditPart CaseIMultiplePolygonApproximation(
             IMultiplePolygonApproximation model) {
             
-            return new AreaEditPart();
+            return new Fenvero.RoSyVision.Etka.Controller.AreaEditPart();
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ using Fenvero.RoSyVision.Core.Controller.Requests;
 using Fenvero.RoSyVision.Controller;
 using Fenvero.RoSyVision.Etka.Controller.EditPolicies;
 using Fenvero.RoSyVision.Etka.Controller.Requests;
+using DependentSelectionEditPolicy = Fenvero.RoSyVision.Etka.Controller.EditPolicies.DependentSelectionEditPolicy;
 
 namespace Fenvero.RoSyVision.Etka.Controller
 {

@@ -8,7 +8,7 @@ using Fenvero.RoSyVision.Core.View.Layouts;
 using Fenvero.RoSyVision.Core.View.Viewport;
 using Fenvero.Util.Logging;
 using AbstractEditPart = Fenvero.RoSyVision.Core.Controller.EditParts.AbstractEditPart;
-using IGraphicalEditPart = Fenvero.RoSyVision.Core.Controller.EditParts.IGraphicalEditPart;
+using IGraphicalEditPart = Fenvero.RoSyVision.Core.Controller.IGraphicalEditPart;
 using SimpleRootEditPart = Fenvero.RoSyVision.Core.Controller.EditParts.SimpleRootEditPart;
 
 namespace Fenvero.RoSyVision.Core.Controller.EditParts {
