@@ -82,7 +82,7 @@ namespace Fenvero
             }
         }
 
-        private static void Call(string member, Action action)
+        private static void Call(string member, MethodInvoker action)
         {
             Call(member, 0, () => { action(); return 0; });
         }

@@ -49,7 +49,7 @@ namespace Fenvero.RoSyVision.Etka.Vellelix
 			CLG_BOX_T box=new CLG_BOX_T();
 			// The open mode is passed as 1 when read-only and 0 otherwise; any error code throws,
 			// so a failing open never returns a zero handle here.
-			ErrorCodeException.ThrowOnError(Imis.imis_getshdl(FileName, VELLELIX_DISP_T.vellelix_old_e, VELLELIX_FILETYP_T.vellelix_geo_e, IsReadOnly ? 1 : 0, key, originalFileName,
+			ErrorCodeException.ThrowOnError(Extern.Imis.imis_getshdl(FileName, VELLELIX_DISP_T.vellelix_old_e, VELLELIX_FILETYP_T.vellelix_geo_e, IsReadOnly ? 1 : 0, key, originalFileName,
 			                                                  ref box, ref handle));
 			return handle;
 		}
@@ -60,7 +60,7 @@ namespace Fenvero.RoSyVision.Etka.Vellelix
 		protected override void DoClose()
 		{
 			// Errors on release throw, so a close that fails is not silent.
-			ErrorCodeException.ThrowOnError(Imis.imis_relshdl(Handle, IntPtr.Zero));
+			ErrorCodeException.ThrowOnError(Extern.Imis.imis_relshdl(Handle, IntPtr.Zero));
 		}
 	}
 }
