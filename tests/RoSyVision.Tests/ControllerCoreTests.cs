@@ -96,6 +96,7 @@ namespace RoSyVision.Tests
             var root = new ScalableRootEditPart();
             viewer.RootEditPart = root;
             var control = new Panel { ClientSize = new Size(100, 100), AutoScroll = true };
+            control.CreateControl();
             ((ViewportFigure)root.Figure).Control = control;
             control.AutoScrollMinSize = new Size(300, 200);
             var pan = new PanManager { Viewer = viewer };

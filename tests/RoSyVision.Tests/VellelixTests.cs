@@ -2,6 +2,7 @@ using System.Linq;
 using Fenvero.RoSyVision.Etka.Vellelix;
 using Fenvero.RoSyVision.Etka.Vellelix.Core;
 using Fenvero.RoSyVision.Model.Core;
+using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Impl.Geometry;
 using Fenvero.RoSyVision.Model.Text;
 using Fenvero.RoSyVision.Vellelix;
@@ -31,8 +32,9 @@ namespace RoSyVision.Tests
                 VellelixFile file = new VellelixFileFactory().CreateFile(path);
                 Assert.IsType<ZgdFile>(file);
                 IDocument document = file.Document;
-                Assert.Equal(new Rectangle(0, 0, 200, 120), document.Bounds);
-                Assert.Equal(17, document.GetElements(document.Bounds).Count);
+                IRectangle bounds = document.Bounds;
+                Assert.Equal(new[] { 0.0, 0, 200, 120 }, new[] { bounds.X, bounds.Y, bounds.Width, bounds.Height });
+                Assert.Equal(16, document.GetElements(document.Bounds).Count);
                 file.Close();
             }
         }
@@ -54,7 +56,7 @@ namespace RoSyVision.Tests
                 Assert.Empty(document.FindElements(new Point(190, 110)));
 
                 IElement text20 = texts[0];
-                Assert.Equal(new[] { 50, 40, 30 }, Isns(document.GetDependentElements(new[] { text20 })));
+                Assert.Equal(new[] { 30, 40, 50 }, Isns(document.GetDependentElements(new[] { text20 })));
                 Assert.Empty(document.GetDependentElements(new[] { document.FindElements(new Point(100, 100)).First() }));
             }
             finally

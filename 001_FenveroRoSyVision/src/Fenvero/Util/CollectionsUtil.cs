@@ -72,7 +72,12 @@ namespace Fenvero.Util {
         /// A new list with the items of <paramref name="enumerable"/>.
         /// </summary>
         public static List<T> ToList<T>( IEnumerable<T> enumerable ) {
-            return new List<T>( enumerable );
+            // Enumerated item by item: some collections (IsnCollection) don't support CopyTo.
+            var list = new List<T>();
+            foreach ( T item in enumerable ) {
+                list.Add( item );
+            }
+            return list;
         }
     }
 }
