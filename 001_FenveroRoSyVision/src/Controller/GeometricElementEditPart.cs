@@ -3,6 +3,7 @@ using Fenvero.RoSyVision.Core.Controller.EditParts;
 using Fenvero.RoSyVision.Core.View;
 using Fenvero.RoSyVision.Controller.EditPolicies;
 using Fenvero.RoSyVision.Model.Core;
+using Fenvero.RoSyVision.WinForms.Model.Geometry;
 
 
 namespace Fenvero.RoSyVision.Controller {
@@ -32,6 +33,16 @@ namespace Fenvero.RoSyVision.Controller {
         }
 
         /// <inheritdoc />
+        /// <summary>
+        /// A figure that takes no bounds of its own (texts, images, curves) is placed on the
+        /// element's extent in the parent's layout.
+        /// </summary>
+        protected override void RefreshVisuals() {
+            if (Figure.Bounds.IsEmpty && Figure.Parent != null) {
+                ((IGraphicalEditPart)Parent).SetLayoutConstraint(this, Figure, GeometricElement.Bounds.ToRectangleF());
+            }
+        }
+
         protected override IFigure CreateFigure() {
             ISimpleFigure simpleFigure = FigureFactory.CreateFigure(Model, ((IGraphicalEditPart)Parent).ContentPane);
 

@@ -655,6 +655,9 @@ namespace Fenvero.RoSyVision.Core.View
     protected virtual void PaintChildren(Graphics graphics)
     {
       RectangleF clip = graphics.ClipBounds;
+      // Under a transform that flips an axis, libgdiplus reports the clip with a negative size.
+      clip = RectangleF.FromLTRB(System.Math.Min(clip.Left, clip.Right), System.Math.Min(clip.Top, clip.Bottom),
+                                 System.Math.Max(clip.Left, clip.Right), System.Math.Max(clip.Top, clip.Bottom));
       foreach (IFigure child in Children)
       {
         // Child bounds and clip are compared in this figure's client space, after any client

@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Reflection;
 using Fenvero.RoSyVision.Vellelix;
 using Fenvero.Util.Logging;
@@ -26,8 +27,10 @@ namespace Fenvero.Util.Bootstrap {
                 }
                 started = true;
 
-                XmlConfigurator.Configure();
-                if ( !log4net.LogManager.GetRepository().Configured ) {
+                if ( ConfigurationManager.GetSection( "log4net" ) != null ) {
+                    XmlConfigurator.Configure();
+                }
+                else {
                     BasicConfigurator.Configure();
                     ( (Hierarchy) log4net.LogManager.GetRepository() ).Root.Level = Level.Warn;
                 }
