@@ -1,0 +1,262 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvero;
+using Fenvero.RoSyVision.Core.Controller;
+using Fenvero.RoSyVision.Core.Editor.Tools;
+using Fenvero.RoSyVision.Etka.Controller;
+using Fenvero.RoSyVision.Etka.Editor.Tools;
+using Fenvero.RoSyVision.WinForms.Editor;
+using Xunit;
+
+namespace RoSyVision.Tests
+{
+    /// <summary>
+    /// The service as a host drives it: a form with a panel for the view and one for the overview.
+    /// </summary>
+    public sealed class ServiceTests : IDisposable
+    {
+        private readonly Form form = new Form { Width = 800, Height = 500 };
+        private readonly Panel viewPanel = new Panel { Dock = DockStyle.Fill };
+        private readonly Panel overviewPanel = new Panel { Dock = DockStyle.Right, Width = 200 };
+        private readonly IRoSyVisionService service = new RoSyVisionService();
+        private readonly string file = Samples.Copy("page.zgd");
+
+        public ServiceTests()
+        {
+            form.Controls.Add(viewPanel);
+            form.Controls.Add(overviewPanel);
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            service.DestroyRoSyView();
+            form.Dispose();
+        }
+
+        private RoSyControl View
+        {
+            get { return viewPanel.Controls.OfType<RoSyControl>().Single(); }
+        }
+
+        private EtkaDocumentEditPart Page
+        {
+            get { return (EtkaDocumentEditPart)View.EditPartViewer.Contents; }
+        }
+
+        private IEditPart[] Selected
+        {
+            get { return View.EditPartViewer.SelectionProvider.SelectedEditParts.ToArray(); }
+        }
+
+        private TextEditPart Text(string text)
+        {
+            return Page.Children.OfType<TextEditPart>().First(part => part.TextLine.Text == text);
+        }
+
+        private void Load()
+        {
+            Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
+            Assert.Equal(0, service.LoadVELLELIXFile(file, 1));
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void LoadAndUnloadADrawing()
+        {
+            Load();
+            Assert.Equal(file, View.RoSyEditor.EditorInput);
+            Assert.Equal(16, Page.Children.Count);
+            Assert.Equal(0, service.UnloadVELLELIXFile());
+            Assert.Null(View.EditPartViewer.Contents);
+            Assert.Equal(-1, service.LoadVELLELIXFile(file + ".missing", 0));
+            Assert.Null(View.EditPartViewer.Contents);
+        }
+
+        [Fact]
+        public void PageFacts()
+        {
+            Load();
+            Assert.Equal((1417 << 16) | 2362, service.GetPageSize());
+            Assert.Equal(2, service.GetPageHotSpots());
+            Assert.Equal("12;7", service.GetPageHotSpotTexts());
+        }
+
+        [Fact]
+        public void SelectingATextSelectsItsDependentsAndTellsTheMainText()
+        {
+            Load();
+            string selected = null;
+            Page.TextSelected += (sender, e) => selected = e.Text;
+            Assert.Equal(1, service.PerformSelectItem("12"));
+            Assert.Equal("12", selected);
+            Assert.Contains(Selected, part => (part as TextEditPart)?.TextLine.Text == "12");
+            Assert.Contains(Selected, part => part.Model.ToString().Contains("Isn: 30"));
+
+            Assert.Equal(1, service.PerformSelectItemX("7", false));
+            Assert.Contains(Text("7"), Selected);
+            Assert.Contains(Selected, part => (part as TextEditPart)?.TextLine.Text == "12");
+            Assert.Equal(1, service.PerformDeselectItem("7"));
+            Assert.DoesNotContain(Text("7"), Selected);
+            Assert.Equal(0, service.PerformSelectItem("99"));
+            Assert.Equal(0, service.PerformDeselectAll());
+            Assert.Empty(Selected);
+        }
+
+        [Fact]
+        public void FixedSelectionSurvivesDeselectAllAndComponentAreasGetTheirPart()
+        {
+            Load();
+            Assert.True(Page.AppendFixedTextSelection("7"));
+            Assert.Equal(0, service.PerformDeselectAll());
+            Assert.Contains(Text("7"), Selected);
+
+            var areas = Page.Children.Where(part => part.Model is Fenvero.RoSyVision.Model.Elements.IMultiplePolygonApproximation);
+            Assert.Equal(new[] { "ComponentEditPart", "AreaEditPart", "AreaEditPart" }, areas.Select(part => part.GetType().Name));
+        }
+
+        [Fact]
+        public void ColoursSelectableDisabledAndHighlighted()
+        {
+            Load();
+            service.SetColor("7", Color.Lime, "");
+            Assert.Equal(Color.Lime, Text("7").Figure.ForegroundColor);
+            service.SetColor("7", Color.Empty, "");
+            Assert.NotEqual(Color.Lime, Text("7").Figure.ForegroundColor);
+
+            service.SetSelectable("7", false);
+            Assert.False(Text("7").IsSelectable);
+            service.SetSelectable("7", true);
+            Assert.True(Text("7").IsSelectable);
+            Assert.Equal(1, service.DisableItem("7"));
+            Assert.False(Text("7").IsSelectable);
+            Assert.Equal(0, service.DisableItem("99"));
+
+            Assert.Equal(1, service.HighlightItem("12", true));
+            Assert.Equal(0, service.HighlightItem("99", true));
+        }
+
+        [Fact]
+        public void GraphicsOnlyHidesTheTexts()
+        {
+            Load();
+            Assert.Equal(0, service.SetGraphicOnly(1));
+            Assert.False(Text("7").Figure.IsVisible);
+            Assert.Equal(0, service.SetGraphicOnly(0));
+            Assert.True(Text("7").Figure.IsVisible);
+        }
+
+        [Fact]
+        public void HotspotSizeGrowsTheHotspotCircles()
+        {
+            Load();
+            Assert.Equal(0, service.SetHSSize(200));
+            Assert.Equal(0, service.UnloadVELLELIXFile());
+            Assert.Equal(-1, service.SetHSSize(200));
+        }
+
+        [Fact]
+        public void ToolTipsAnswerFromTheStore()
+        {
+            Load();
+            service.SetToolTipText("12", "Part twelve");
+            Assert.Equal("Part twelve", Page.ToolTipProvider("12"));
+            service.SetToolTipText("12", "");
+            Assert.Null(Page.ToolTipProvider("12"));
+        }
+
+        [Fact]
+        public void DependentTexts()
+        {
+            Load();
+            Assert.Equal("12", service.GetDependentElementText(file, "12"));
+            Assert.Equal("7", service.GetDependentElementText("", "7"));
+            Assert.Equal("", service.GetDependentElementText("other.zgd", "7"));
+            Assert.Equal("12=12\n7=7", service.GetAllDependentElementTexts(file));
+        }
+
+        [Fact]
+        public void ZoomRangeLevelsAndPageZoom()
+        {
+            Load();
+            Assert.Equal(0, service.DefineZoomRange(50, 400, 100));
+            Assert.Equal(-1, service.DefineZoomRange(400, 50, 100));
+            Assert.Equal(-1, service.DefineZoomRange(50, 400, 0));
+            Assert.Equal(200, service.SetZoomLevel(0, 200));
+            Assert.Equal(200, service.GetPageZoom());
+            int fitPage = service.SetZoomLevel(3, 0);
+            Assert.NotEqual(200, fitPage);
+            Assert.Equal(fitPage, service.GetPageZoom());
+            Assert.Equal(-1, service.SetZoomLevel(7, 0));
+        }
+
+        [Fact]
+        public void ToolsAreActivatedById()
+        {
+            Load();
+            var domain = View.RoSyEditor.EditDomain;
+            Assert.IsType<PanningZoomTool>(domain.ActiveTool);
+            service.ActivateTool(1);
+            Assert.IsType<EtkaSelectionTool>(domain.ActiveTool);
+            service.PerformRectZoom();
+            Assert.IsType<ZoomTool>(domain.ActiveTool);
+            Assert.Equal(0, service.SetMagnifier(1));
+            Assert.IsType<MagnifierTool>(domain.ActiveTool);
+            Assert.Equal(0, service.SetMagnifier(0));
+            Assert.IsType<PanningZoomTool>(domain.ActiveTool);
+        }
+
+        [Fact]
+        public void OverviewShowsTheView()
+        {
+            Assert.Equal(-1, service.CreateOverview(overviewPanel.Handle));
+            Load();
+            Assert.Equal(0, service.CreateOverview(overviewPanel.Handle));
+            var overview = overviewPanel.Controls.OfType<OverviewControl>().Single();
+            Assert.Same(View, overview.Editor);
+            service.ShowOverview(0, 0);
+            Assert.False(overview.Visible);
+        }
+
+        [Fact]
+        public void PreviewLoadsASecondDrawingInsideTheView()
+        {
+            Load();
+            Assert.Equal(0, service.LoadPreviewFile(Samples.Copy("page.zgd")));
+            var preview = View.Controls.OfType<RoSyControl>().Single();
+            service.SetPreviewBounds(10, 20, 150, 100);
+            Assert.Equal(new Rectangle(10, 20, 150, 100), preview.Bounds);
+            Assert.IsType<EtkaPanningZoomTool>(preview.RoSyEditor.EditDomain.ActiveTool);
+            service.SetPreviewToolTipText("7", "Seven");
+            Assert.Equal("Seven", ((EtkaDocumentEditPart)preview.EditPartViewer.Contents).ToolTipProvider("7"));
+            Assert.Equal(0, service.LoadPreviewFile(""));
+            Assert.Empty(View.Controls.OfType<RoSyControl>());
+        }
+
+        [Fact]
+        public void TextMessageIsShownOverTheView()
+        {
+            Load();
+            Assert.Equal(0, service.ShowTextMessage("Loading", 1));
+            var label = View.Controls.OfType<Label>().Single();
+            Assert.True(label.Visible);
+            Assert.Equal("Loading", label.Text);
+            Assert.Equal(0, service.ShowTextMessage("", 0));
+            Assert.False(label.Visible);
+        }
+
+        [Fact]
+        public void CallsWithoutAViewOrADrawingFail()
+        {
+            Assert.Equal(-1, service.LoadVELLELIXFile(file, 0));
+            Assert.Equal(-1, service.GetPageZoom());
+            Assert.Equal(-1, service.CreateRoSyView(IntPtr.Zero));
+            Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
+            Assert.Equal(-1, service.PerformSelectItem("12"));
+            Assert.Equal("", service.GetPageHotSpotTexts());
+            Assert.Equal(-1, service.GetInfo(0, 0));
+        }
+    }
+}
