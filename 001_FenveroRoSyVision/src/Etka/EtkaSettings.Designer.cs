@@ -28,7 +28,7 @@ namespace Fenvero.RoSyVision.Etka {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("selection.cmap")]
         public string Selection_ColorMap {
             get {
                 return ((string)(this["Selection_ColorMap"]));
@@ -46,7 +46,7 @@ namespace Fenvero.RoSyVision.Etka {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("hover.cmap")]
         public string Hover_ColorMap {
             get {
                 return ((string)(this["Hover_ColorMap"]));
