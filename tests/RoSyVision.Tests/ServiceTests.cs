@@ -152,7 +152,11 @@ namespace RoSyVision.Tests
         public void HotspotSizeGrowsTheHotspotCircles()
         {
             Load();
+            // The circle of text 20 has radius 4.5 around (63, 82); 2 mm more reach x = 69.5.
+            var rim = new Fenvero.RoSyVision.Model.Impl.Geometry.Point(69.5, 82);
+            Assert.DoesNotContain(Page.EtkaDocument.FindElements(rim, 0.1), e => e.ToString().Contains("Isn: 50"));
             Assert.Equal(0, service.SetHSSize(200));
+            Assert.Contains(Page.EtkaDocument.FindElements(rim, 0.1), e => e.ToString().Contains("Isn: 50"));
             Assert.Equal(0, service.UnloadVELLELIXFile());
             Assert.Equal(-1, service.SetHSSize(200));
         }
