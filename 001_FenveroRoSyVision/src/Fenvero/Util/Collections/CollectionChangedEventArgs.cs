@@ -2,13 +2,8 @@ using System;
 
 namespace Fenvero.Util.Collections {
     /// <summary>
-    /// The kind of change a collection went through.
+    /// Arguments of <see cref="CollectionChangedEventHandler"/>: a collection changed.
     /// </summary>
     public class CollectionChangedEventArgs : EventArgs {
-        public CollectionChangedEventArgs( CollectionChangedAction action ) {
-            Action = action;
-        }
-
-        public CollectionChangedAction Action { get; private set; }
     }
 }

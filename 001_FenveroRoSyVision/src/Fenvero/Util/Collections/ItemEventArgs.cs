@@ -2,13 +2,8 @@ using System;
 
 namespace Fenvero.Util.Collections {
     /// <summary>
-    /// The item that was added to or removed from a list.
+    /// Arguments of <see cref="ItemEventHandler{T}"/>: an item was added to or removed from a list.
     /// </summary>
     public class ItemEventArgs<T> : EventArgs {
-        public ItemEventArgs( T item ) {
-            Item = item;
-        }
-
-        public T Item { get; private set; }
     }
 }
