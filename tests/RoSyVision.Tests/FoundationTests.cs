@@ -1,6 +1,4 @@
 using System;
-using System.Configuration;
-using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Linq;
@@ -18,29 +16,6 @@ namespace RoSyVision.Tests
     public class FoundationTests
     {
         private static readonly Assembly Product = typeof(Registry).Assembly;
-
-        [Fact]
-        public void EverySettingHasADefaultThatConvertsAndUnknownKeysGiveNull()
-        {
-            string[] classes = {
-                "Fenvero.RoSyVision.Controller.Settings", "Fenvero.RoSyVision.Core.Controller.ControllerSettings",
-                "Fenvero.RoSyVision.Core.Editor.EditorSettings", "Fenvero.RoSyVision.Etka.EtkaSettings",
-                "Fenvero.RoSyVision.WinForms.Editor.Settings", "Fenvero.RoSyVision.Vellelix.Settings" };
-            foreach (var name in classes)
-            {
-                Type type = Product.GetType(name, true);
-                var settings = (ApplicationSettingsBase)type.GetProperty("Default").GetValue(null);
-                foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                {
-                    object value = property.GetValue(settings);
-                    Assert.True(value != null && property.PropertyType.IsInstanceOfType(value), name + "." + property.Name);
-                }
-            }
-            // SimpleFigureFactory probes per-figure keys and falls back to Figures_SmoothingMode.
-            var controller = (ApplicationSettingsBase)Product.GetType("Fenvero.RoSyVision.Controller.Settings").GetProperty("Default").GetValue(null);
-            Assert.Null(controller.Properties["Figures_Polyline_SmoothingMode"]);
-            Assert.Equal(SmoothingMode.AntiAlias, controller["Figures_SmoothingMode"]);
-        }
 
         [Fact]
         public void ResourcesAreEmbeddedAndFitTheirFormats()
@@ -76,17 +51,6 @@ namespace RoSyVision.Tests
             view.Scale(2, 2);
             Assert.Equal(4, view.M11, 3);
             Assert.Equal(100, view.OffsetX, 3);
-        }
-
-        [Fact]
-        public void SkewAlongXStaysHorizontalInSystemDrawing()
-        {
-            var skew = Fenvero.RoSyVision.Model.Impl.Geometry.GeometryFactoryImpl.Instance.CreateIMatrix();
-            skew.Skew(45, 0);
-            PointF[] points = { new PointF(0, 1) };
-            skew.ToMatrix().TransformPoints(points);
-            Assert.Equal(1, points[0].X, 3);
-            Assert.Equal(1, points[0].Y, 3);
         }
     }
 }

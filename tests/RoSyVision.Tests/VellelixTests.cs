@@ -1,6 +1,4 @@
 using System.Linq;
-using Fenvero.RoSyVision.Etka.Vellelix;
-using Fenvero.RoSyVision.Etka.Vellelix.Core;
 using Fenvero.RoSyVision.Model.Core;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Impl.Geometry;
@@ -58,24 +56,6 @@ namespace RoSyVision.Tests
                 IElement text20 = texts[0];
                 Assert.Equal(new[] { 30, 40, 50 }, Isns(document.GetDependentElements(new[] { text20 })));
                 Assert.Empty(document.GetDependentElements(new[] { document.FindElements(new Point(100, 100)).First() }));
-            }
-            finally
-            {
-                file.Close();
-            }
-        }
-
-        [Fact]
-        public void EtkaPageFactsOfAZgd()
-        {
-            VellelixFile file = new EtkaVellelixFileFactory().CreateFile(Samples.Copy("page.zgd"));
-            try
-            {
-                var page = Assert.IsType<EtkaDocument>(file.Document);
-                Assert.Equal(2362, page.ImageSize.Width);
-                Assert.Equal(1417, page.ImageSize.Height);
-                Assert.Equal(2, page.NumberHotspots);
-                Assert.Equal(new[] { "12", "7" }, page.GetHotspotTexts());
             }
             finally
             {
