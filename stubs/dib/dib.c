@@ -1002,10 +1002,9 @@ int igma_travsupgeo(void *h, void *ctx, void *i_coll, int geoisn, int ifonly1hie
         Grp *gr = &d->grp[g];
         int in = 0;
         for (int j = 0; j < gr->n && !in; j++) in = gr->m[j] == self;
-        if (!in) continue;
+        if (!in || (ifidenttext && gr->ident != self)) continue;   /* ifidenttext: only groups it identifies */
         if (first < 0) first = g;
-        if (ifidenttext) { if (gr->ident >= 0) mark[gr->ident] = 1; }
-        else for (int j = 0; j < gr->n; j++) mark[gr->m[j]] = 1;
+        for (int j = 0; j < gr->n; j++) mark[gr->m[j]] = 1;
         if (!iftravallstruc) break;
     }
     for (int i = 0; i < d->nel && !r; i++)

@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using Fenvero;
 using Fenvero.RoSyVision.Core.Controller;
 using Fenvero.RoSyVision.Core.Editor.Tools;
+using Fenvero.RoSyVision.Core.View.WinForms;
 using Fenvero.RoSyVision.Etka.Controller;
+using Fenvero.RoSyVision.Etka.Controller.EditPolicies;
 using Fenvero.RoSyVision.Etka.Editor.Tools;
 using Fenvero.RoSyVision.WinForms.Editor;
 using Xunit;
@@ -56,6 +58,11 @@ namespace RoSyVision.Tests
             return Page.Children.OfType<TextEditPart>().First(part => part.TextLine.Text == text);
         }
 
+        private IGraphicalEditPart Part(int isn)
+        {
+            return (IGraphicalEditPart)Page.Children.First(part => part.Model.ToString().EndsWith("(Isn: " + isn + ")"));
+        }
+
         private void Load()
         {
             Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
@@ -98,8 +105,10 @@ namespace RoSyVision.Tests
             Assert.Equal(1, service.PerformSelectItemX("7", false));
             Assert.Contains(Text("7"), Selected);
             Assert.Contains(Selected, part => (part as TextEditPart)?.TextLine.Text == "12");
+            Assert.Contains(Part(31), Selected);
             Assert.Equal(1, service.PerformDeselectItem("7"));
             Assert.DoesNotContain(Text("7"), Selected);
+            Assert.DoesNotContain(Part(31), Selected);
             Assert.Equal(0, service.PerformSelectItem("99"));
             Assert.Equal(0, service.PerformDeselectAll());
             Assert.Empty(Selected);
@@ -111,6 +120,11 @@ namespace RoSyVision.Tests
             Load();
             Assert.True(Page.AppendFixedTextSelection("7"));
             Assert.Equal(0, service.PerformDeselectAll());
+            Assert.Contains(Text("7"), Selected);
+            // An empty click through the default tool leaves the fixed selection as it is.
+            var dispatcher = (IEventDispatcher)View.RoSyEditor.GetService(typeof(IEventDispatcher));
+            dispatcher.DispatchMouseDown(new HandledMouseEventArgs(MouseButtons.Left, 1, 700, 400, 0, false));
+            dispatcher.DispatchMouseUp(new HandledMouseEventArgs(MouseButtons.Left, 1, 700, 400, 0, false));
             Assert.Contains(Text("7"), Selected);
 
             var areas = Page.Children.Where(part => part.Model is Fenvero.RoSyVision.Model.Elements.IMultiplePolygonApproximation);
@@ -126,8 +140,15 @@ namespace RoSyVision.Tests
             service.SetColor("7", Color.Empty, "");
             Assert.NotEqual(Color.Lime, Text("7").Figure.ForegroundColor);
 
+            // Selection and hover colours and selectability reach the text's structure.
+            service.SetSelectionColor("7", Color.Orange, "");
+            Assert.Equal(Color.Orange, ((AreaSelectionEditPolicy)Part(31).GetEditPolicy("Selection Feedback")).SelectionColor);
+            service.SetHoverColor("12", Color.Empty, "hover.cmap");
+            Assert.Equal("hover.cmap", ((ComponentSelectionEditPolicy)Part(30).GetEditPolicy("Selection Feedback")).HoverColorMap);
+
             service.SetSelectable("7", false);
             Assert.False(Text("7").IsSelectable);
+            Assert.False(Part(31).IsSelectable);
             service.SetSelectable("7", true);
             Assert.True(Text("7").IsSelectable);
             Assert.Equal(1, service.DisableItem("7"));
@@ -162,13 +183,14 @@ namespace RoSyVision.Tests
         }
 
         [Fact]
-        public void ToolTipsAnswerFromTheStore()
+        public void ToolTipsOfTextsAndGraphicsAnswerFromTheStore()
         {
             Load();
             service.SetToolTipText("12", "Part twelve");
-            Assert.Equal("Part twelve", Page.ToolTipProvider("12"));
+            Assert.Equal("Part twelve", Page.getToolTip(Text("12").Figure));
+            Assert.Equal("Part twelve", Page.getToolTip(Part(30).Figure));
             service.SetToolTipText("12", "");
-            Assert.Null(Page.ToolTipProvider("12"));
+            Assert.Null(Page.getToolTip(Text("12").Figure));
         }
 
         [Fact]
@@ -234,7 +256,8 @@ namespace RoSyVision.Tests
             Assert.Equal(new Rectangle(10, 20, 150, 100), preview.Bounds);
             Assert.IsType<EtkaPanningZoomTool>(preview.RoSyEditor.EditDomain.ActiveTool);
             service.SetPreviewToolTipText("7", "Seven");
-            Assert.Equal("Seven", ((EtkaDocumentEditPart)preview.EditPartViewer.Contents).ToolTipProvider("7"));
+            var previewPage = (EtkaDocumentEditPart)preview.EditPartViewer.Contents;
+            Assert.Equal("Seven", previewPage.getToolTip(previewPage.Children.OfType<TextEditPart>().First(part => part.TextLine.Text == "7").Figure));
             Assert.Equal(0, service.LoadPreviewFile(""));
             Assert.Empty(View.Controls.OfType<RoSyControl>());
         }

@@ -91,7 +91,7 @@ namespace Fenvero.RoSyVision.Etka {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool ShowTextWithTooltip {
             get {
                 return ((bool)(this["ShowTextWithTooltip"]));
@@ -100,7 +100,7 @@ namespace Fenvero.RoSyVision.Etka {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool ShowGraphicWithTooltip {
             get {
                 return ((bool)(this["ShowGraphicWithTooltip"]));

@@ -90,9 +90,12 @@ namespace Fenvero.RoSyVision.Core.Editor {
 		/// <summary>
 		/// Appends the part. As primary it moves to the end and the previous primary drops to
 		/// Selected; otherwise it is added as Selected, and a part that is already selected keeps
-		/// its state.
+		/// its state. Null changes nothing.
 		/// </summary>
 		public virtual void AppendSelection(IEditPart editpart, bool isPrimarySelection) {
+			if (editpart == null) {
+				return;
+			}
 			if (!isPrimarySelection) {
 				if (selection.Contains(editpart)) {
 					return;

@@ -71,7 +71,7 @@ namespace Fenvero.RoSyVision.Etka.Model
 		/// once; <paramref name="mainText"/> is the identifying text of the first element's
 		/// structure ("" when it is in none).
 		/// </summary>
-		/// <param name="onlyIdentText">only the identifying texts of the structures</param>
+		/// <param name="onlyIdentText">only the structures whose identifying text is the element</param>
 		public IList<IElement> GetDependentElements(IEnumerable<IElement> elements, out string mainText, bool onlyIdentText)
 		{
 			List<IElement> result = new List<IElement>();
