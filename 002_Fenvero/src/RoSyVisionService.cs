@@ -401,7 +401,16 @@ namespace Fenvero
                 preview = CreateControl(parent);
                 preview.RoSyEditor.EditDomain.DefaultTool = new EtkaPanningZoomTool();
                 preview.BringToFront();
-                preview.SetEditorInput(VELLELIXFilePath);
+                try
+                {
+                    preview.SetEditorInput(VELLELIXFilePath);
+                }
+                catch (Exception)
+                {
+                    preview.Dispose();
+                    preview = null;
+                    throw;
+                }
                 var previewPart = preview.EditPartViewer.Contents as EtkaDocumentEditPart;
                 if (previewPart != null)
                 {
@@ -461,8 +470,12 @@ namespace Fenvero
         {
             return Call("SetHSSize", -1, () =>
             {
-                EtkaDocument.HotSpotSizeFactor = incrORdecr;
-                View.Refresh();
+                EtkaDocument document = EtkaDocument;
+                document.HotSpotSizeFactor = incrORdecr;
+                // The elements are read again, so the figures take the new circles.
+                document.VellelixElementLoader = null;
+                View.EditPartViewer.SetContents(document);
+                DocumentPart.ToolTipProvider = key => Answer(toolTips, key);
                 return 0;
             });
         }

@@ -37,6 +37,9 @@ namespace RoSyViewer
             var zoomIn = new ToolStripButton("Zoom in");
             var zoomOut = new ToolStripButton("Zoom out");
             toolStrip.Items.AddRange(new ToolStripItem[] { zoomIn, zoomOut });
+            // Created before the editor is, so that their actions are joined to it when it is.
+            new ToolStripActionEntry(zoomIn, ActionConstants.ZoomIn, view);
+            new ToolStripActionEntry(zoomOut, ActionConstants.ZoomOut, view);
 
             form.Controls.Add(view);
             form.Controls.Add(overview);
@@ -46,8 +49,6 @@ namespace RoSyViewer
             view.EditorCreated += editor =>
             {
                 view.Palette = palette;
-                new ToolStripActionEntry(zoomIn, ActionConstants.ZoomIn, view);
-                new ToolStripActionEntry(zoomOut, ActionConstants.ZoomOut, view);
                 new PositionProvider(view, position);
                 new SelectedTextProvider(view, selectedText);
                 overview.Editor = view;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Fenvero;
 using Fenvero.RoSyVision.Core.Controller;
@@ -60,7 +61,7 @@ namespace RoSyVision.Tests
 
         private IGraphicalEditPart Part(int isn)
         {
-            return (IGraphicalEditPart)Page.Children.First(part => part.Model.ToString().EndsWith("(Isn: " + isn + ")"));
+            return (IGraphicalEditPart)Page.Children.First(part => part.Model.ToString().Contains("(Isn: " + isn + ")"));
         }
 
         private void Load()
@@ -76,6 +77,13 @@ namespace RoSyVision.Tests
             Load();
             Assert.Equal(file, View.RoSyEditor.EditorInput);
             Assert.Equal(16, Page.Children.Count);
+            // Another drawing, and unloading, over a selection.
+            Assert.Equal(1, service.PerformSelectItem("12"));
+            string other = Samples.Copy("page.zgd");
+            Assert.Equal(0, service.LoadVELLELIXFile(other, 0));
+            Assert.Equal(other, View.RoSyEditor.EditorInput);
+            Assert.Equal(16, Page.Children.Count);
+            Assert.Equal(1, service.PerformSelectItem("12"));
             Assert.Equal(0, service.UnloadVELLELIXFile());
             Assert.Null(View.EditPartViewer.Contents);
             Assert.Equal(-1, service.LoadVELLELIXFile(file + ".missing", 0));
@@ -173,11 +181,13 @@ namespace RoSyVision.Tests
         public void HotspotSizeGrowsTheHotspotCircles()
         {
             Load();
-            // The circle of text 20 has radius 4.5 around (63, 82); 2 mm more reach x = 69.5.
-            var rim = new Fenvero.RoSyVision.Model.Impl.Geometry.Point(69.5, 82);
-            Assert.DoesNotContain(Page.EtkaDocument.FindElements(rim, 0.1), e => e.ToString().Contains("Isn: 50"));
+            service.SetToolTipText("12", "Part twelve");
+            // The circle of text 20 has radius 4.5 around (63, 82); 2 mm more make it 13 mm wide.
+            Assert.Equal(new RectangleF(58.5f, 77.5f, 9, 9), Part(50).Figure.Bounds);
             Assert.Equal(0, service.SetHSSize(200));
-            Assert.Contains(Page.EtkaDocument.FindElements(rim, 0.1), e => e.ToString().Contains("Isn: 50"));
+            Application.DoEvents();
+            Assert.Equal(new RectangleF(56.5f, 75.5f, 13, 13), Part(50).Figure.Bounds);
+            Assert.Equal("Part twelve", Page.getToolTip(Text("12").Figure));
             Assert.Equal(0, service.UnloadVELLELIXFile());
             Assert.Equal(-1, service.SetHSSize(200));
         }
@@ -242,6 +252,13 @@ namespace RoSyVision.Tests
             Assert.Equal(0, service.CreateOverview(overviewPanel.Handle));
             var overview = overviewPanel.Controls.OfType<OverviewControl>().Single();
             Assert.Same(View, overview.Editor);
+            // A click in the overview centres the zoomed view there.
+            Assert.Equal(400, service.SetZoomLevel(0, 400));
+            Application.DoEvents();
+            Point before = View.AutoScrollPosition;
+            var onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            onMouseDown.Invoke(overview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 150, 60, 0) });
+            Assert.NotEqual(before, View.AutoScrollPosition);
             service.ShowOverview(0, 0);
             Assert.False(overview.Visible);
         }
@@ -259,6 +276,8 @@ namespace RoSyVision.Tests
             var previewPage = (EtkaDocumentEditPart)preview.EditPartViewer.Contents;
             Assert.Equal("Seven", previewPage.getToolTip(previewPage.Children.OfType<TextEditPart>().First(part => part.TextLine.Text == "7").Figure));
             Assert.Equal(0, service.LoadPreviewFile(""));
+            Assert.Empty(View.Controls.OfType<RoSyControl>());
+            Assert.Equal(-1, service.LoadPreviewFile(Samples.Copy("page.zgd") + ".missing"));
             Assert.Empty(View.Controls.OfType<RoSyControl>());
         }
 

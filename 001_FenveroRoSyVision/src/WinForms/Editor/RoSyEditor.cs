@@ -213,13 +213,13 @@ namespace Fenvero.RoSyVision.WinForms.Editor {
             }
             set {
                 // Runs for every assignment, null included. Contents reach the viewer only once it
-                // has a control, and ModelChanged is raised in every case.
+                // has a control, and ModelChanged is raised in every case. The old parts go
+                // before the old model is disposed: deselecting them still reads it.
+                if (GraphicalViewer.Control != null) {
+                    GraphicalViewer.SetContents(value);
+                }
                 DisposeModel();
                 model = value;
-
-                if (GraphicalViewer.Control != null) {
-                    GraphicalViewer.SetContents(model);
-                }
 
                 OnModelChanged();
             }

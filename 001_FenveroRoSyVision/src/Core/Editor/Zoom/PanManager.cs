@@ -60,8 +60,6 @@ namespace Fenvero.RoSyVision.Core.Editor.Zoom {
                 int maxY = Math.Max(0, control.AutoScrollMinSize.Height - control.ClientSize.Height);
                 viewport.ViewLocation = new Point(Math.Min(Math.Max(value.X, 0), maxX),
                                                   Math.Min(Math.Max(value.Y, 0), maxY));
-                // The whole view is repainted: a double-buffered control shifts none of its content.
-                control.Invalidate();
             }
         }
 

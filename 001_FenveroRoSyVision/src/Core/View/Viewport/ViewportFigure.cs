@@ -129,6 +129,7 @@ namespace Fenvero.RoSyVision.Core.View.Viewport
             	if (control != null) {
             		log.Debug("New viewport location: " + value);
 	                control.AutoScrollPosition = value;
+	                control.Invalidate(); // a double-buffered control shifts none of its content
             	}
             }
         }
