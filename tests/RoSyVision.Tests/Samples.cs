@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Fenvero.RoSyVision.Core.Model;
 using Fenvero.RoSyVision.Model.Geometry;
 using Fenvero.RoSyVision.Model.Graphics;
@@ -18,6 +19,16 @@ namespace RoSyVision.Tests
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, name);
             File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Samples).Assembly.Location), "samples", name), path);
+            return path;
+        }
+
+        /// <summary>
+        /// Writes a drawing in the stand-in's format from its records, after the first line.
+        /// </summary>
+        public static string Write(params string[] records)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "rosy-" + Path.GetRandomFileName() + ".vellelix");
+            File.WriteAllLines(path, new[] { "vellelix-stub 1" }.Concat(records));
             return path;
         }
 

@@ -7,6 +7,7 @@ using Fenvero.RoSyVision.Core.Controller;
 using Fenvero.RoSyVision.Core.Editor.Tools;
 using Fenvero.RoSyVision.Etka.Controller;
 using Fenvero.RoSyVision.Etka.Editor.Tools;
+using Fenvero.RoSyVision.Etka.Model;
 using Fenvero.RoSyVision.WinForms.Editor;
 using Xunit;
 
@@ -56,10 +57,10 @@ namespace RoSyVision.Tests
             return Page.Children.OfType<TextEditPart>().First(part => part.TextLine.Text == text);
         }
 
-        private void Load()
+        private void Load(string path = null)
         {
             Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
-            Assert.Equal(0, service.LoadVELLELIXFile(file, 1));
+            Assert.Equal(0, service.LoadVELLELIXFile(path ?? file, 1));
             Application.DoEvents();
         }
 
@@ -103,6 +104,30 @@ namespace RoSyVision.Tests
             Assert.Equal(0, service.PerformSelectItem("99"));
             Assert.Equal(0, service.PerformDeselectAll());
             Assert.Empty(Selected);
+        }
+
+        [Fact]
+        public void SimpleSelectionTakesAlongOnlyTheFirstStructure()
+        {
+            // Text A is in two structures, each with an area.
+            Load(Samples.Write("area 31 3 0 0 10 0 10 10", "area 32 3 20 0 30 0 30 10",
+                "text 33 12 20 4 4 0 \"A\" hs=1", "group 33 31", "group 33 32"));
+            Func<int, IEditPart> area = isn => Page.Children.Single(part => part.Model.ToString().Contains("Isn: " + isn));
+            try
+            {
+                Page.SelectionMode = EtkaSelectionMode.Simple;
+                Assert.Equal(1, service.PerformSelectItem("A"));
+                Assert.Contains(area(31), Selected);
+                Assert.DoesNotContain(area(32), Selected);
+                Page.SelectionMode = EtkaSelectionMode.Complex;
+                Assert.Equal(1, service.PerformSelectItem("A"));
+                Assert.Contains(area(31), Selected);
+                Assert.Contains(area(32), Selected);
+            }
+            finally
+            {
+                EtkaModel.Instance.SelectionMode = EtkaSelectionMode.Complex;
+            }
         }
 
         [Fact]

@@ -67,9 +67,10 @@ namespace Fenvero.RoSyVision.Etka.Model
 		}
 
 		/// <summary>
-		/// The members of every structure that holds one of the <paramref name="elements"/>, each
-		/// once; <paramref name="mainText"/> is the identifying text of the first element's
-		/// structure ("" when it is in none).
+		/// The members of every structure that holds one of the <paramref name="elements"/> (under
+		/// <see cref="EtkaSelectionMode.Simple"/> only of its first one), each once;
+		/// <paramref name="mainText"/> is the identifying text of the first element's structure
+		/// ("" when it is in none).
 		/// </summary>
 		/// <param name="onlyIdentText">only the identifying texts of the structures</param>
 		public IList<IElement> GetDependentElements(IEnumerable<IElement> elements, out string mainText, bool onlyIdentText)
@@ -88,7 +89,7 @@ namespace Fenvero.RoSyVision.Etka.Model
 				{
 					ErrorCodeException.ThrowOnError(
 						Igma.igma_travsupgeo(element.VellelixHandle, System.IntPtr.Zero, System.IntPtr.Zero, element.Isn,
-							1, 1, 1, 1, 1, onlyIdentText ? 1 : 0, isns.CollectionHandle, identText));
+							1, 1, SelectionMode == EtkaSelectionMode.Complex ? 1 : 0, 1, 1, onlyIdentText ? 1 : 0, isns.CollectionHandle, identText));
 					foreach (IElement dependent in element.VellelixDocument.IsnCollectionToElementsList(isns))
 					{
 						if (!result.Contains(dependent))
