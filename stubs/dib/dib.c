@@ -13,6 +13,7 @@
 #include <errno.h>
 #include <math.h>
 #include <pthread.h>
+#include <stdarg.h>
 #include <stddef.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -24,6 +25,7 @@
 /* ---- error codes (src/Vellelix/Extern/Error.cs) ---- */
 enum { OK = 0, E_NOFILE = 2, E_EOF = 20, E_ISN = 54, E_TYPE = 71, E_EMPTY = 75, E_PAR = 93,
        E_FORMAT = 105, E_ZIP = 174, E_UNZIP = 175, E_ALLOC = 5 };
+enum { MSG_FATAL = 1 };                 /* message severity, src/Vellelix/Extern/GeosysMsgCode.cs */
 
 /* ---- structs of the C# declarations (sequential layout) ---- */
 typedef struct { double x, y; } P2;                                  /* CLG_POSITION2D_T */
@@ -335,14 +337,27 @@ static double dist(Doc *d, El *e, P2 q)
     return in ? 0 : r;
 }
 
+/* A failing call's message goes to the installed handler (at most 133 bytes), or else to stderr. */
+static int report(int code, const char *fmt, ...)
+{
+    char s[1024], m[134];
+    va_list ap;
+    va_start(ap, fmt);
+    vsnprintf(s, sizeof s, fmt, ap);
+    va_end(ap);
+    MSGCB f = msghandler;
+    if (f) { copycap(m, s, sizeof m - 1); f(MSG_FATAL, code, code, 0, m); }
+    else fprintf(stderr, "%s\n", s);
+    return code;
+}
+
 /* ---- parser ---- */
 typedef struct { char *s; int q; } Tok;
 typedef struct { const char *fn; int ln; Tok *t; int n, cap; } Ps;
 
 static int perr(Ps *ps, const char *msg, const char *arg)
 {
-    fprintf(stderr, "%s:%d: %s%s%s\n", ps->fn, ps->ln, msg, arg ? ": " : "", arg ? arg : "");
-    return E_FORMAT;
+    return report(E_FORMAT, "%s:%d: %s%s%s", ps->fn, ps->ln, msg, arg ? ": " : "", arg ? arg : "");
 }
 
 static int tokenize(Ps *ps, char *s)
@@ -666,10 +681,7 @@ static char *slurp(const char *fn, int *err)
     while (!*err && (n = gzread(f, chunk, sizeof chunk)) != 0)
         *err = n < 0 ? E_UNZIP : bput(&b, chunk, n) ? E_ALLOC : OK;
     gzclose(f);
-    if (!*err && memchr(b.s, 0, b.n)) {
-        fprintf(stderr, "%s: NUL byte in drawing\n", fn);
-        *err = E_FORMAT;
-    }
+    if (!*err && memchr(b.s, 0, b.n)) *err = report(E_FORMAT, "%s: NUL byte in drawing", fn);
     if (*err) { free(b.s); b.s = NULL; }
     return b.s;
 }
@@ -1624,7 +1636,7 @@ int etk_inqpickmasktyp(void *h, int arisn, int *o_masktype)
 }
 
 /* ================= environment and messages ================= */
-int bas_setmsghandler(MSGCB f) { msghandler = f; return OK; }   /* stored, never called */
+int bas_setmsghandler(MSGCB f) { msghandler = f; return OK; }   /* called by report() */
 MSGCB bas_getmsghandler(void) { return msghandler; }
 int bas_resetmsghandler(void) { msghandler = NULL; return OK; }
 

@@ -9,6 +9,11 @@ using Fenvero.RoSyVision.Etka.Controller;
 using Fenvero.RoSyVision.Etka.Editor.Tools;
 using Fenvero.RoSyVision.Etka.Model;
 using Fenvero.RoSyVision.WinForms.Editor;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Core;
+using log4net.Repository.Hierarchy;
 using Xunit;
 
 namespace RoSyVision.Tests
@@ -127,6 +132,27 @@ namespace RoSyVision.Tests
             finally
             {
                 EtkaModel.Instance.SelectionMode = EtkaSelectionMode.Complex;
+            }
+        }
+
+        [Fact]
+        public void AnUnreadableDrawingIsLoggedThroughTheMessageHandler()
+        {
+            var log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            try
+            {
+                // Creating the view starts the program, which installs the message handler.
+                Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
+                string broken = Samples.Write("bogus 1");
+                Assert.Equal(-1, service.LoadVELLELIXFile(broken, 0));
+                LoggingEvent message = log.GetEvents().Single(e => e.LoggerName.EndsWith(".MessageHandler"));
+                Assert.Equal(Level.Error, message.Level);
+                Assert.Equal("ERR_INVALFORMAT_C " + broken + ":2: unknown record: bogus (return: 105, intern: 0)", message.RenderedMessage);
+            }
+            finally
+            {
+                ((Hierarchy)LogManager.GetRepository()).Root.RemoveAppender(log);
             }
         }
 

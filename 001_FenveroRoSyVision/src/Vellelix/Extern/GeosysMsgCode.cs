@@ -2,8 +2,8 @@ namespace Fenvero.RoSyVision.Vellelix.Extern
 {
     /// <summary>
     /// Severity passed as i_severity to a handler installed with bas_setmsghandler, from the most
-    /// to the least severe. This is not Bas.SeverityCodes. The stand-in library stores the handler
-    /// but never calls it, so these values are the project's own.
+    /// to the least severe. This is not Bas.SeverityCodes. The values are the project's own; the
+    /// stand-in library passes VELLELIX_MSGFATAL with the message of a call that fails.
     /// </summary>
     internal enum GeosysMsgCode
     {
