@@ -10,7 +10,13 @@ using Fenvero.RoSyVision.Core.View.WinForms;
 using Fenvero.RoSyVision.Etka.Controller;
 using Fenvero.RoSyVision.Etka.Controller.EditPolicies;
 using Fenvero.RoSyVision.Etka.Editor.Tools;
+using Fenvero.RoSyVision.Etka.Model;
 using Fenvero.RoSyVision.WinForms.Editor;
+using log4net;
+using log4net.Appender;
+using log4net.Config;
+using log4net.Core;
+using log4net.Repository.Hierarchy;
 using Xunit;
 
 namespace RoSyVision.Tests
@@ -64,10 +70,10 @@ namespace RoSyVision.Tests
             return (IGraphicalEditPart)Page.Children.First(part => part.Model.ToString().Contains("(Isn: " + isn + ")"));
         }
 
-        private void Load()
+        private void Load(string path = null)
         {
             Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
-            Assert.Equal(0, service.LoadVELLELIXFile(file, 1));
+            Assert.Equal(0, service.LoadVELLELIXFile(path ?? file, 1));
             Application.DoEvents();
         }
 
@@ -120,6 +126,50 @@ namespace RoSyVision.Tests
             Assert.Equal(0, service.PerformSelectItem("99"));
             Assert.Equal(0, service.PerformDeselectAll());
             Assert.Empty(Selected);
+        }
+
+        [Fact]
+        public void SimpleSelectionTakesAlongOnlyTheFirstStructure()
+        {
+            // Text A is in two structures, each with an area.
+            Load(Samples.Write("area 31 3 0 0 10 0 10 10", "area 32 3 20 0 30 0 30 10",
+                "text 33 12 20 4 4 0 \"A\" hs=1", "group 33 31", "group 33 32"));
+            try
+            {
+                Page.SelectionMode = EtkaSelectionMode.Simple;
+                Assert.Equal(1, service.PerformSelectItem("A"));
+                Assert.Contains(Part(31), Selected);
+                Assert.DoesNotContain(Part(32), Selected);
+                Page.SelectionMode = EtkaSelectionMode.Complex;
+                Assert.Equal(1, service.PerformSelectItem("A"));
+                Assert.Contains(Part(31), Selected);
+                Assert.Contains(Part(32), Selected);
+            }
+            finally
+            {
+                EtkaModel.Instance.SelectionMode = EtkaSelectionMode.Complex;
+            }
+        }
+
+        [Fact]
+        public void AnUnreadableDrawingIsLoggedThroughTheMessageHandler()
+        {
+            var log = new MemoryAppender();
+            BasicConfigurator.Configure(log);
+            try
+            {
+                // Creating the view starts the program, which installs the message handler.
+                Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
+                string broken = Samples.Write("bogus 1");
+                Assert.Equal(-1, service.LoadVELLELIXFile(broken, 0));
+                LoggingEvent message = log.GetEvents().Single(e => e.LoggerName.EndsWith(".MessageHandler"));
+                Assert.Equal(Level.Error, message.Level);
+                Assert.Equal("ERR_INVALFORMAT_C " + broken + ":2: unknown record: bogus (return: 105, intern: 0)", message.RenderedMessage);
+            }
+            finally
+            {
+                ((Hierarchy)LogManager.GetRepository()).Root.RemoveAppender(log);
+            }
         }
 
         [Fact]
