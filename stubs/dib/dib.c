@@ -779,17 +779,11 @@ int vellelix_gzuncompress(const char *zgd, int modeflags, int resultsize, char *
     if (!zgd || !o_resultname || resultsize <= 0) return E_PAR;
     *o_resultname = 0;
     if (access(zgd, R_OK)) return E_NOFILE;
-    const char *dir = getenv("TMPDIR"), *base = strrchr(zgd, '/');
-    int dl;
+    const char *dir = getenv("TMPDIR"), *base = strrchr(zgd, '/');   /* ZGD_WRITE2TEMP_C */
     base = base ? base + 1 : zgd;
     if (!dir || !*dir) dir = "/tmp";
-    dl = (int)strlen(dir);
-    if (!(modeflags & 256)) {                               /* ZGD_WRITE2TEMP_C: temp dir, else beside */
-        dir = base > zgd ? zgd : ".";
-        dl = base > zgd ? (int)(base - zgd) - 1 : 1;
-    }
     char *name = NULL;
-    if (asprintf(&name, "%.*s/%.*s-XXXXXX.vellelix", dl, dir, stemlen(base), base) < 0) return E_ALLOC;
+    if (asprintf(&name, "%s/%.*s-XXXXXX.vellelix", dir, stemlen(base), base) < 0) return E_ALLOC;
     int fd = mkstemps(name, 9), r = OK, n;
     gzFile in = fd < 0 ? NULL : gzopen(zgd, "rb");
     char chunk[65536];
@@ -810,14 +804,12 @@ int vellelix_gzcompress(const char *insgd, const char *outzgd, int modeflags, in
     if (!insgd || !outzgd) return E_PAR;
     FILE *in = fopen(insgd, "rb");
     if (!in) return E_NOFILE;
-    char mode[8] = "wb", *tmp = NULL, chunk[65536];
-    int lvl = modeflags & 15, r = OK, fd = -1;
+    char *tmp = NULL, chunk[65536];
+    int r = OK, fd = -1;
     size_t n;
-    if (lvl) mode[2] = (char)('0' + (lvl > 9 ? 9 : lvl));             /* level 0: zlib's default */
-    strcat(mode, modeflags & 16 ? "f" : modeflags & 32 ? "h" : modeflags & 64 ? "R" : "");
     gzFile out = NULL;
     if (asprintf(&tmp, "%s.XXXXXX", outzgd) < 0) { tmp = NULL; r = E_ALLOC; }
-    else if ((fd = mkstemp(tmp)) < 0 || !(out = gzdopen(fd, mode))) r = E_ZIP;
+    else if ((fd = mkstemp(tmp)) < 0 || !(out = gzdopen(fd, "wb"))) r = E_ZIP;
     while (!r && (n = fread(chunk, 1, sizeof chunk, in)) > 0)
         if (gzwrite(out, chunk, (unsigned)n) != (int)n) r = E_ZIP;
     if (!r && ferror(in)) r = E_ZIP;

@@ -46,10 +46,7 @@ namespace Fenvero.RoSyVision.Etka.WinForms
 		{
 			// The viewer keeps its selection in an EtkaSelectionManager, so a selection can be
 			// fixed (EtkaDocumentEditPart.AppendFixedTextSelection).
-			if (!(GraphicalViewer.SelectionProvider is EtkaSelectionManager))
-			{
-				GraphicalViewer.SelectionProvider = new EtkaSelectionManager(GraphicalViewer);
-			}
+			GraphicalViewer.SelectionProvider = new EtkaSelectionManager(GraphicalViewer);
 			base.InitializeGraphicalViewer();
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Fenvero.RoSyVision.Model.Geometry;
+using Fenvero.Util;
 using Impl = Fenvero.RoSyVision.Model.Impl.Geometry;
 
 namespace Fenvero.RoSyVision.WinForms.Model.Geometry {
@@ -107,21 +108,8 @@ namespace Fenvero.RoSyVision.WinForms.Model.Geometry {
             return new Impl.Vector(vectors[0].X, vectors[0].Y);
         }
 
-        /// <summary>
-        /// Returns the axis-aligned box around the four transformed corners.
-        /// </summary>
         public IRectangle Transform(IRectangle rectangle) {
-            RectangleF r = rectangle.ToRectangleF();
-            PointF[] corners = { new PointF(r.Left, r.Top), new PointF(r.Right, r.Top), new PointF(r.Left, r.Bottom), new PointF(r.Right, r.Bottom) };
-            matrix.TransformPoints(corners);
-            float left = corners[0].X, top = corners[0].Y, right = left, bottom = top;
-            foreach (PointF p in corners) {
-                left = Math.Min(left, p.X);
-                top = Math.Min(top, p.Y);
-                right = Math.Max(right, p.X);
-                bottom = Math.Max(bottom, p.Y);
-            }
-            return RectangleF.FromLTRB(left, top, right, bottom).ToIRectangle();
+            return RectangleHelper.TransformRectangle(rectangle.ToRectangleF(), matrix).ToIRectangle();
         }
 
         public object Clone() {
