@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,8 +19,7 @@ using Fenvero.RoSyVision.Etka.Editor.Tools;
 using Fenvero.RoSyVision.Etka.Vellelix.Core;
 using Fenvero.RoSyVision.Etka.WinForms;
 using Fenvero.RoSyVision.WinForms.Editor;
-
-using log4net;
+using Fenvero.Util.Logging;
 
 namespace Fenvero
 {
@@ -36,7 +35,7 @@ namespace Fenvero
     [ProgId("Fenvero.RoSyVisionService")]
     public class RoSyVisionService : IRoSyVisionService
     {
-        private static readonly ILog log = LogManager.GetLogger(typeof(RoSyVisionService));
+        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private RoSyControl view;
         private OverviewControl overview;
@@ -89,21 +88,40 @@ namespace Fenvero
 
         private RoSyControl View
         {
-            get { return view ?? throw new InvalidOperationException("There is no view: call CreateRoSyView first"); }
+            get
+            {
+                if (view == null)
+                {
+                    throw new InvalidOperationException("There is no view: call CreateRoSyView first");
+                }
+                return view;
+            }
         }
 
         private EtkaDocumentEditPart DocumentPart
         {
             get
             {
-                return View.EditPartViewer.Contents as EtkaDocumentEditPart
-                    ?? throw new InvalidOperationException("No drawing is loaded");
+                EtkaDocumentEditPart documentPart = View.EditPartViewer.Contents as EtkaDocumentEditPart;
+                if (documentPart == null)
+                {
+                    throw new InvalidOperationException("No drawing is loaded");
+                }
+                return documentPart;
             }
         }
 
         private EtkaDocument EtkaDocument
         {
-            get { return DocumentPart.EtkaDocument ?? throw new InvalidOperationException("The drawing has no Etka page"); }
+            get
+            {
+                EtkaDocument document = DocumentPart.EtkaDocument;
+                if (document == null)
+                {
+                    throw new InvalidOperationException("The drawing has no Etka page");
+                }
+                return document;
+            }
         }
 
         private ZoomManager ZoomManager
@@ -113,7 +131,12 @@ namespace Fenvero
 
         private static Control ControlOf(IntPtr hWnd)
         {
-            return Control.FromHandle(hWnd) ?? throw new ArgumentException("No window of this process: " + hWnd);
+            Control control = Control.FromHandle(hWnd);
+            if (control == null)
+            {
+                throw new ArgumentException("No window of this process: " + hWnd);
+            }
+            return control;
         }
 
         private static RoSyControl CreateControl(Control parent)
@@ -153,16 +176,31 @@ namespace Fenvero
 
         private void SelectTool(int toolId)
         {
-            IToolEntry entry = palette.Entries.OfType<myToolStripEntry>().FirstOrDefault(e => e.ToolId == toolId)
-                ?? throw new ArgumentOutOfRangeException("toolId", toolId, "No such tool");
-            View.Palette = palette;
-            palette.ActiveTool = entry;
+            foreach (object entry in palette.Entries)
+            {
+                myToolStripEntry toolEntry = entry as myToolStripEntry;
+                if (toolEntry != null && toolEntry.ToolId == toolId)
+                {
+                    View.Palette = palette;
+                    palette.ActiveTool = toolEntry;
+                    return;
+                }
+            }
+            throw new ArgumentOutOfRangeException("toolId", toolId, "No such tool");
         }
 
-        private IEnumerable<IEditPart> TextParts(string text)
+        private List<TextEditPart> TextParts(string text)
         {
-            return DocumentPart.Children.OfType<TextEditPart>()
-                .Where(part => text.Equals(part.TextLine.Text, StringComparison.InvariantCultureIgnoreCase));
+            List<TextEditPart> parts = new List<TextEditPart>();
+            foreach (IEditPart child in DocumentPart.Children)
+            {
+                TextEditPart part = child as TextEditPart;
+                if (part != null && text.Equals(part.TextLine.Text, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    parts.Add(part);
+                }
+            }
+            return parts;
         }
 
         private string ForShownFile(string vellelixFile, Func<string> answer)
@@ -230,9 +268,18 @@ namespace Fenvero
         {
             Call("DestroyRoSyView", () =>
             {
-                overview?.Dispose();
-                preview?.Dispose();
-                view?.Dispose();
+                if (overview != null)
+                {
+                    overview.Dispose();
+                }
+                if (preview != null)
+                {
+                    preview.Dispose();
+                }
+                if (view != null)
+                {
+                    view.Dispose();
+                }
                 overview = null;
                 preview = null;
                 view = null;
@@ -392,7 +439,10 @@ namespace Fenvero
             return Call("LoadPreviewFile", -1, () =>
             {
                 RoSyControl parent = View;
-                preview?.Dispose();
+                if (preview != null)
+                {
+                    preview.Dispose();
+                }
                 preview = null;
                 if (string.IsNullOrEmpty(VELLELIXFilePath))
                 {
@@ -503,8 +553,14 @@ namespace Fenvero
         public string GetAllDependentElementTexts(string vellelixFile)
         {
             return Call("GetAllDependentElementTexts", "", () => ForShownFile(vellelixFile, () =>
-                string.Join("\n", DocumentPart.GetAllDependentElementTexts()
-                    .Select(entry => entry.Key + "=" + string.Join(";", entry.Value)))));
+            {
+                List<string> lines = new List<string>();
+                foreach (KeyValuePair<string, ICollection<string>> entry in DocumentPart.GetAllDependentElementTexts())
+                {
+                    lines.Add(entry.Key + "=" + string.Join(";", entry.Value));
+                }
+                return string.Join("\n", lines);
+            }));
         }
 
         public int ShowTextMessage(string msgText, int bDoUpdate)
@@ -583,7 +639,7 @@ namespace Fenvero
             return Call("DisableItem", -1, () =>
             {
                 int found = 0;
-                foreach (TextEditPart part in TextParts(itemToDisable).ToList())
+                foreach (TextEditPart part in TextParts(itemToDisable))
                 {
                     part.Figure.IsEnabled = false;
                     found = 1;
@@ -597,7 +653,7 @@ namespace Fenvero
             return Call("HighlightItem", -1, () =>
             {
                 DocumentPart.DoHighlight(itemToHighlight, doHightlight);
-                return TextParts(itemToHighlight).Any() ? 1 : 0;
+                return TextParts(itemToHighlight).Count > 0 ? 1 : 0;
             });
         }
 

@@ -41,9 +41,21 @@ namespace Fenvero.RoSyVision.Etka.Model
 
 		public ResamplingFilter ResamplingMethod { get; set; }
 
-		public double GammaFactor { get; set; } = 1;
+		private double gammaFactor = 1;
 
-		public double FilterScale { get; set; } = 1;
+		public double GammaFactor
+		{
+			get { return gammaFactor; }
+			set { gammaFactor = value; }
+		}
+
+		private double filterScale = 1;
+
+		public double FilterScale
+		{
+			get { return filterScale; }
+			set { filterScale = value; }
+		}
 
 		/// <summary>
 		/// Component areas carry the component (Bauteil) pick mask; the mask of any other area
