@@ -76,6 +76,39 @@ namespace RoSyVision.Tests
         }
 
         [Fact]
+        public void TheViewInTheHostWindowSizesShowsFocusesAndPaints()
+        {
+            Assert.Equal(0, service.CreateRoSyView(viewPanel.Handle));
+            Assert.Equal(0, service.LoadVELLELIXFile(file, 0));
+            Assert.False(View.Focused);
+            service.SetSize(400, 250);
+            Application.DoEvents();
+            Assert.Equal(new Size(400, 250), View.Size);
+            // The page (200 x 120 mm) is fitted into the new size again.
+            Assert.Equal(400, Page.Figure.TranslateToAbsolute(Page.Figure.Bounds).Width, 1);
+            service.SetVisibility(0);
+            Assert.False(View.Visible);
+            service.SetVisibility(1);
+            Assert.True(View.Visible);
+            service.SetFocus();
+            Assert.True(View.Focused);
+            bool painted = false;
+            View.Paint += (sender, e) => painted = true;
+            service.PaintRoSy();
+            Assert.True(painted);
+        }
+
+        [Fact]
+        public void BackgroundColourReachesThePageAndForegroundColourTheRootFigure()
+        {
+            Load();
+            service.SetBackgroundColor(Color.Beige);
+            Assert.Equal(Color.Beige, Page.Figure.BackgroundColor);
+            service.SetForegroundColor(Color.Navy);
+            Assert.Equal(Color.Navy, ((IGraphicalEditPart)View.EditPartViewer.RootEditPart).Figure.ForegroundColor);
+        }
+
+        [Fact]
         public void PageFacts()
         {
             Load();
