@@ -3,12 +3,15 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Fenvero.RoSyVision.Core.Controller;
+using Fenvero.RoSyVision.Core.Editor.Action;
 using Fenvero.RoSyVision.Core.Editor.Tools;
 using Fenvero.RoSyVision.Core.View;
 using Fenvero.RoSyVision.Etka.Controller;
+using Fenvero.RoSyVision.Etka.Editor.Tools;
 using Fenvero.RoSyVision.Etka.WinForms;
 using Fenvero.RoSyVision.Vellelix.Model.Core;
 using Fenvero.RoSyVision.WinForms.Editor;
+using Fenvero.RoSyVision.WinForms.Editor.Palette;
 using Fenvero.RoSyVision.WinForms.Editor.StatusBar;
 using Xunit;
 
@@ -147,6 +150,33 @@ namespace RoSyVision.Tests
             Assert.Matches(@"^X: 6[23]\.\d\d  Y: 8[12]\.\d\d$", position.Text);
             view.ClickAt(On(22), 2);
             Assert.Equal("7 (7++)", selected.Text);
+        }
+
+        [Fact]
+        public void TheToolBarChoosesAToolAndZoomsIn()
+        {
+            // Built as examples/RoSyViewer builds it: the entries come before the editor does.
+            var control = new RoSyControl { RoSyEditor = new EtkaRoSyEditor(), Dock = DockStyle.Fill };
+            var select = new ToolStripButton("Select");
+            var zoomIn = new ToolStripButton("Zoom in");
+            var palette = new WinFormsPalette();
+            palette.Entries.Add(new ToolStripToolEntry(select, typeof(EtkaSelectionTool)) { Palette = palette });
+            new ToolStripActionEntry(zoomIn, ActionConstants.ZoomIn, control);
+            var toolStrip = new ToolStrip();
+            toolStrip.Items.AddRange(new ToolStripItem[] { select, zoomIn });
+            form.Controls.Add(control);
+            form.Controls.Add(toolStrip);
+            control.BringToFront();
+            control.Palette = palette;
+            control.SetEditorInput(Samples.Copy("page.zgd"));
+            Application.DoEvents();
+
+            select.PerformClick();
+            Assert.IsType<EtkaSelectionTool>(control.RoSyEditor.EditDomain.ActiveTool);
+            IFigure page = ((IGraphicalEditPart)control.EditPartViewer.Contents).Figure;
+            float width = page.TranslateToAbsolute(page.Bounds).Width;
+            zoomIn.PerformClick();
+            Assert.True(page.TranslateToAbsolute(page.Bounds).Width > width);
         }
 
         [Fact]
