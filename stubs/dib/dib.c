@@ -1631,6 +1631,13 @@ int bas_setmsghandler(MSGCB f) { msghandler = f; return OK; }   /* called by rep
 MSGCB bas_getmsghandler(void) { return msghandler; }
 int bas_resetmsghandler(void) { msghandler = NULL; return OK; }
 
+/* The value belongs to the environment; the caller must not free it. */
+const char *bas_getenv(const char *name)
+{
+    const char *v = name ? getenv(name) : NULL;
+    return !name ? NULL : v ? v : "";
+}
+
 int bas_putenv(const char *name, const char *value)
 {
     return name && *name && !strchr(name, '=') && !setenv(name, value ? value : "", 1) ? 0 : -1;

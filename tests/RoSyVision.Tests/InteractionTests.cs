@@ -112,6 +112,20 @@ namespace RoSyVision.Tests
         }
 
         [Fact]
+        public void ClickingASelectedComponentAgainDeselectsItAndItsTexts()
+        {
+            // Component 30 belongs to the structures of texts 20 and 21. The selection tool toggles.
+            view.RoSyEditor.EditDomain.ActiveTool = new EtkaSelectionTool();
+            view.PointAt(On(30));
+            view.ClickAt(On(30));
+            Assert.Equal(Color.Red.ToArgb(), Shown(view, 130, 69));
+            Assert.Contains(Page.Children.Single(part => ((Element)part.Model).Isn == 21), view.EditPartViewer.SelectionProvider.SelectedEditParts);
+            view.ClickAt(On(30));
+            Assert.Equal(Raster, Shown(view, 130, 69));
+            Assert.Empty(view.EditPartViewer.SelectionProvider.SelectedEditParts);
+        }
+
+        [Fact]
         public void PointingAtAComponentShowsItsHoverColours()
         {
             view.PointAt(On(30));

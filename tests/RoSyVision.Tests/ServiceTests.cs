@@ -231,9 +231,13 @@ namespace RoSyVision.Tests
             service.SetColor("7", Color.Empty, "");
             Assert.NotEqual(Color.Lime, Text("7").Figure.ForegroundColor);
 
-            // Selection and hover colours and selectability reach the text's structure.
+            // Selection and hover colours and selectability reach the text's structure. A selection
+            // colour given while the selection shows goes with it.
+            Assert.Equal(1, service.PerformSelectItem("7"));
             service.SetSelectionColor("7", Color.Orange, "");
-            Assert.Equal(Color.Orange, ((AreaSelectionEditPolicy)Part(31).GetEditPolicy("Selection Feedback")).SelectionColor);
+            Assert.Equal(Color.Orange, Part(31).Figure.BackgroundColor);
+            Assert.Equal(1, service.PerformDeselectItem("7"));
+            Assert.Equal(Color.FromArgb(0, 160, 0).ToArgb(), Part(31).Figure.BackgroundColor.Value.ToArgb());
             service.SetHoverColor("12", Color.Empty, "hover.cmap");
             Assert.Equal("hover.cmap", ((ComponentSelectionEditPolicy)Part(30).GetEditPolicy("Selection Feedback")).HoverColorMap);
 

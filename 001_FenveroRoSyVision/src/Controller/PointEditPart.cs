@@ -41,10 +41,10 @@ namespace Fenvero.RoSyVision.Controller {
                     diameter,
                     diameter));
             
-            // This assignment replaces the centered bounds computed above, so the figure's
-            // top-left corner lies on the point's position.
-            figure.Bounds = new Rect((float)Point.Position.X,
-                    (float)Point.Position.Y,
+            // This assignment replaces the rounded bounds computed above with exact ones, still
+            // centered on the point's position.
+            figure.Bounds = new Rect((float)Point.Position.X - diameter / 2f,
+                    (float)Point.Position.Y - diameter / 2f,
                     5,
                     5);
 

@@ -50,6 +50,9 @@ namespace Fenvero.RoSyVision.Controller {
             else if (model is IGeometricElement) {
                 editPart = CaseIGeometricElement((IGeometricElement)model);
             }
+            else {
+                editPart = DefaultCase(model);
+            }
 
 
             // The model is assigned here, so the Case methods only construct the edit part and

@@ -49,14 +49,14 @@ namespace Fenvero.RoSyVision.Vellelix
         /// <returns>The environment variable.</returns>
         public static string GetEnvironmentVariable(string variable)
         {
-            // The resolved ROSY_PATH is returned ahead of the process environment, because the
-            // native environment is separate from it.
+            // The resolved ROSY_PATH is returned ahead of the native environment, which is
+            // separate from the process environment.
             if (variable.Equals("ROSY_PATH") && resolvedRoSyPath != null)
             {
                 return resolvedRoSyPath;
             }
 
-            return System.Environment.GetEnvironmentVariable(variable);
+            return Marshal.PtrToStringAnsi(Fenvero.RoSyVision.Vellelix.Extern.Bas.bas_getenv(variable));
         }
 
         private static string resolvedRoSyPath = null;
@@ -86,7 +86,7 @@ namespace Fenvero.RoSyVision.Vellelix
                     // directly.
                     isAbsolute = false;
                 }
-                if (!isAbsolute && Path.IsPathRooted(newEnvironment))
+                if (isAbsolute || Path.IsPathRooted(newEnvironment))
                 {
                     SetEnvironmentVariable("ROSY_PATH", newEnvironment);
                 }

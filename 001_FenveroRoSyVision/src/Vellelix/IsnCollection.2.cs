@@ -327,9 +327,9 @@ namespace Fenvero.RoSyVision.Vellelix
 				this.pinnedUserData = null;
 			}
 
-			// Only an explicit Dispose deletes the native collection. If the delete reports an
-			// error, the handle is kept and a second Dispose tries again.
-			if (disposing && this.collectionHandle != IntPtr.Zero)
+			// Both an explicit Dispose and the finalizer delete the native collection. If an explicit
+			// delete reports an error, the handle is kept and a second Dispose tries again.
+			if (this.collectionHandle != IntPtr.Zero)
 			{
 				if (disposing)
 				{

@@ -52,11 +52,11 @@ namespace Fenvero.RoSyVision.Vellelix
                 {
                     // Dead entries are skipped here but left in the dictionary, and LoadElement
                     // removes them.
-                    if (weakRef.IsAlive)
+                    // The target is read once, since it can be collected right after an IsAlive check.
+                    IElement element = weakRef.Target as IElement;
+                    if (element != null)
                     {
-                        // The target can still be collected between the IsAlive check and the
-                        // read, which would add a null entry.
-                        loadedElements.Add(weakRef.Target as IElement); 
+                        loadedElements.Add(element);
                     }
                 }
                 return loadedElements;
@@ -68,11 +68,11 @@ namespace Fenvero.RoSyVision.Vellelix
             WeakReference weakRef;
             if (TrackedElements.TryGetValue(isn,out weakRef))
             {
-                if (weakRef.IsAlive)
+                // The target is read once, since it can be collected right after an IsAlive check.
+                IElement tracked = weakRef.Target as IElement;
+                if (tracked != null)
                 {
-                    // The target may be collected right after IsAlive returns true, so this can
-                    // return null.
-                    return weakRef.Target as IElement;
+                    return tracked;
                 }
                 TrackedElements.Remove(isn);
             }

@@ -87,8 +87,10 @@ namespace Fenvero.RoSyVision.Core.View
           float dx = value.X - bounds.X;
           float dy = value.Y - bounds.Y;
           // Bounds need to be changed in order for children
-          // to translate themselves accordingly
-          Translate(dx, dy);
+          // to translate themselves accordingly. FigureMoved is raised once, below.
+          BasicTranslate(dx, dy);
+          foreach (IFigure f in Children)
+            f.Translate(dx, dy);
         }
         // Size is applied after translation; a resize alone leaves the children where they are.
         bounds.Width = value.Width;
@@ -232,6 +234,7 @@ namespace Fenvero.RoSyVision.Core.View
       if (here == null)
         return result;
       result.Multiply(here, MatrixOrder.Prepend);
+      here.Dispose();
       return result;
     }
 
@@ -678,6 +681,7 @@ namespace Fenvero.RoSyVision.Core.View
               Rectangle r = RectangleHelper.ToSurroundingRectangle(RectangleHelper.TransformRectangle(child.Bounds, m));
               graphics.IntersectClip(r);
               graphics.Transform = m;
+              m.Dispose();
             }
             child.Paint(graphics);
           }
@@ -724,6 +728,7 @@ namespace Fenvero.RoSyVision.Core.View
         // Prepending applies this figure's offset before the transform already in effect.
         m.Multiply(transform, MatrixOrder.Prepend);
         graphics.Transform = m;
+        m.Dispose();
         transform.Dispose();
       }
       if (!optimize)

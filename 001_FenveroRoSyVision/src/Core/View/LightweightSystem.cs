@@ -128,17 +128,23 @@ namespace Fenvero.RoSyVision.Core.View
         // Assigning the same control returns early, so handlers are not attached twice.
         if (canvas == value)
           return;
+        // The old control no longer forwards paint and input into this system.
+        if (canvas != null)
+          RemoveListeners();
         canvas = value;
         UpdateManager.Control = value;
         if (eventDispatcher != null)
           eventDispatcher.Control = value;
         // Mouse down, up, double-click and move events not handled here go on to the dispatcher of
         // an enclosing RoSyControl, if there is one.
-        RoSyControl roControl = canvas.Parent as RoSyControl;
+        RoSyControl roControl = canvas == null ? null : canvas.Parent as RoSyControl;
         if (roControl == null)
           parentEventDispatcher = null;
         else
           parentEventDispatcher = roControl.GetService(typeof(IEventDispatcher)) as IEventDispatcher;
+        // A null control detaches the system.
+        if (canvas == null)
+          return;
         AddListeners();
         // The root takes the control's size and schedules layout.
         rootFigure.Size = canvas.Size;
@@ -224,6 +230,24 @@ namespace Fenvero.RoSyVision.Core.View
       canvas.LostFocus += canvas_LostFocus;
     }
 
+    protected void RemoveListeners()
+    {
+      canvas.ClientSizeChanged -= canvas_ClientSizeChanged;
+      canvas.Paint -= canvas_Paint;
+      canvas.KeyDown -= canvas_KeyDown;
+      canvas.KeyUp -= canvas_KeyUp;
+      canvas.MouseDown -= canvas_MouseDown;
+      canvas.MouseUp -= canvas_MouseUp;
+      canvas.MouseDoubleClick -= canvas_MouseDoubleClick;
+      canvas.MouseWheel -= canvas_MouseWheel;
+      canvas.MouseMove -= canvas_MouseMove;
+      canvas.MouseHover -= canvas_MouseHover;
+      canvas.MouseEnter -= canvas_MouseEnter;
+      canvas.MouseLeave -= canvas_MouseLeave;
+      canvas.GotFocus -= canvas_GotFocus;
+      canvas.LostFocus -= canvas_LostFocus;
+    }
+
     private void canvas_ClientSizeChanged(object sender, System.EventArgs e)
     {
       Size size = canvas.ClientSize;
@@ -267,9 +291,7 @@ namespace Fenvero.RoSyVision.Core.View
 
     private void canvas_MouseDoubleClick(object sender, MouseEventArgs e)
     {
-      // Starts as handled, so it reaches the parent dispatcher only if the own dispatcher clears
-      // the flag.
-      HandledMouseEventArgs e2 = new HandledMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta, true);
+      HandledMouseEventArgs e2 = new HandledMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta, false);
       EventDispatcher.DispatchMouseDoubleClicked(e2);
       if (!e2.Handled && parentEventDispatcher != null)
       {

@@ -211,7 +211,15 @@ namespace Fenvero.RoSyVision.Core.View
 			}
 			set
 			{
-				Pen.DashPattern = value;
+				// The pen takes no null or empty pattern; a solid style stands for it.
+				if (value == null || value.Length == 0)
+				{
+					Pen.DashStyle = DashStyle.Solid;
+				}
+				else
+				{
+					Pen.DashPattern = value;
+				}
 				Repaint();
 			}
 		}

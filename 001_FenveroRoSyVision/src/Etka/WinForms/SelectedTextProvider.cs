@@ -40,9 +40,15 @@ namespace Fenvero.RoSyVision.Etka.WinForms
 		/// </summary>
 		protected override void UnhookEditor()
 		{
-			// Only the model event is dropped here; handlers on the current etkaDocument stay
-			// attached until the next OnDocumentChanged.
+			// The handlers on the current etkaDocument are dropped too.
 			Editor.RoSyEditor.ModelChanged-=OnDocumentChanged;
+			if (etkaDocument!=null)
+			{
+				etkaDocument.TextSelected-=OnTextSelected;
+				etkaDocument.TextDoubleSelected-=OnTextDoubleSelected;
+				etkaDocument.TextDeselected-=OnTextDeselected;
+				etkaDocument=null;
+			}
 		}
 		
 		/// <summary>

@@ -110,9 +110,10 @@ namespace Fenvero.RoSyVision.Vellelix.Extern {
         /// </summary>
         /// <param name="i_envname">name of environment variable</param>
         /// <returns>NULL and error message if i_envname is NULL, else empty string or actual value of i_envname</returns>
+        /// <remarks>The returned string belongs to the environment and must not be freed, so it is read with
+        /// Marshal.PtrToStringAnsi.</remarks>
         [DllImport( "dib.dll", EntryPoint = "bas_getenv", CallingConvention = CallingConvention.Cdecl )]
-        [return: MarshalAs( UnmanagedType.LPStr )]
-        internal static extern string bas_getenv( /* in     */ [MarshalAs( UnmanagedType.LPStr )] string i_envname );
+        internal static extern System.IntPtr bas_getenv( /* in     */ [MarshalAs( UnmanagedType.LPStr )] string i_envname );
 
         /// <summary>
         /// Defines an operating system command to put the content of an environment variable to an environment variable

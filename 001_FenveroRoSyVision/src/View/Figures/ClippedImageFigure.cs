@@ -56,9 +56,9 @@ namespace Fenvero.RoSyVision.View.Figures
         foreach (PointF[] pointList in PointLists)
           if (pointList.Length > 1)
             path.AddPolygon(pointList);
-        // The clip is set before base painting so the child image only shows inside the polygons.
-        // It is not restored here.
-        graphics.SetClip(path);
+        // The clip is intersected before base painting so the child image only shows inside the
+        // polygons and the area already allowed. It is not restored here.
+        graphics.SetClip(path, CombineMode.Intersect);
       }
 
       base.PaintClientArea(graphics);

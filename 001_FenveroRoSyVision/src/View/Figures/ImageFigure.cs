@@ -115,9 +115,8 @@ namespace Fenvero.RoSyVision.View.Figures
             PixelFormat pixelFormat = PixelFormat.Undefined;
             switch (imageData.BitsPerPixel)
             {
-                // A value of 2 here is mapped to a 1-bit indexed format, and any other depth apart
-                // from 32 throws.
-                case 2:
+                // Any depth apart from 1 and 32 throws.
+                case 1:
                     pixelFormat = PixelFormat.Format1bppIndexed;
                     break;
                 case 32:
@@ -148,7 +147,7 @@ namespace Fenvero.RoSyVision.View.Figures
                     throw;
                 }
 
-                if (imageData.BitsPerPixel == 2)
+                if (imageData.BitsPerPixel == 1)
                 {
                     ColorPalette palette = bitmap.Palette;
                     // The palette property returns a copy, so it must be edited and then assigned

@@ -52,8 +52,9 @@ namespace Fenvero.RoSyVision.View.Figures
         double factor = 0;
         if (transform != null)
         {
-          // Uses the larger of the matrix's X-scale and Y-shear elements as the zoom.
-          factor = Math.Max(transform.Elements[0], transform.Elements[2]);
+          // Uses the larger magnitude of the matrix's X-scale and Y-shear elements as the zoom, so
+          // a rotated or mirrored view still counts.
+          factor = Math.Max(Math.Abs(transform.Elements[0]), Math.Abs(transform.Elements[2]));
           transform.Dispose();
         }
         // Falls back to scale 1 when there is no transform or the element is zero, so the division

@@ -123,6 +123,11 @@ namespace Fenvero.RoSyVision.View.Figures
             graphics.MultiplyTransform(Fenvero.RoSyVision.WinForms.Model.Geometry.GeometryConverter.ToMatrix(Text.Transformation));
 
             SizeF stdTextSize = graphics.MeasureString(Text.Text, font);
+            // An empty text measures zero wide and paints nothing.
+            if (stdTextSize.Width == 0)
+            {
+                return;
+            }
             int cellDescent = font.FontFamily.GetCellDescent(font.Style);
             int cellAscent = font.FontFamily.GetCellAscent(font.Style);
             int lineSpacing = font.FontFamily.GetEmHeight(font.Style);
@@ -146,8 +151,7 @@ namespace Fenvero.RoSyVision.View.Figures
 
             // MeasureString includes padding and leading, so the measured box is stretched to the
             // requested size plus that padding on both sides. BorderScalingIncrement adds extra
-            // multiples of the leading to it. A zero measured width gives an infinite scale for an
-            // empty string.
+            // multiples of the leading to it.
             graphics.ScaleTransform(
                 (TextSize.Width + (2 + BorderScalingIncrement.Width) * desiredInternalLeading) / stdTextSize.Width,
                 (TextSize.Height + desiredDescent + (2 + BorderScalingIncrement.Height) * desiredInternalLeading)/stdTextSize.Height

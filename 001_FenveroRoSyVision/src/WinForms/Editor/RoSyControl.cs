@@ -129,9 +129,8 @@ namespace Fenvero.RoSyVision.WinForms.Editor
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
       public IEditPartViewer EditPartViewer
       {
-        // Reads the field directly, so this throws if accessed before RoSyEditor has ever been
-        // touched.
-        get { return roSyEditor.GraphicalViewer; }
+        // Goes through RoSyEditor, so the editor is created on first access.
+        get { return RoSyEditor.GraphicalViewer; }
       }
 
       #endregion
@@ -513,12 +512,11 @@ namespace Fenvero.RoSyVision.WinForms.Editor
       /// <param name="e">Arguments.</param>
       protected override void OnMove(EventArgs e)
       {
-        // In transparent mode the window is recreated on every move so the backdrop gets repainted
-        // from the new offset; note that base.OnMove, and therefore the Move event, is skipped.
+        // In transparent mode the control is repainted on every move so the backdrop is painted
+        // from the new offset.
         if (TransparentParent != null)
-          RecreateHandle();
-        else
-          base.OnMove(e);
+          Invalidate();
+        base.OnMove(e);
       }
 
       /// <summary>
@@ -530,7 +528,7 @@ namespace Fenvero.RoSyVision.WinForms.Editor
         {
           CreateParams cp = base.CreateParams;
           if (TransparentParent != null)
-            cp.ExStyle = 0x20 /* WS_EX_TRANSPARENT */;
+            cp.ExStyle |= 0x20 /* WS_EX_TRANSPARENT */;
           return cp;
         }
       }
@@ -564,7 +562,7 @@ namespace Fenvero.RoSyVision.WinForms.Editor
             );
 
           // The graphics is shifted so that the parent paints its own coordinates right under this
-          // control. This translation is not reverted afterwards.
+          // control. This translation is reverted afterwards.
           graphics.TranslateTransform(-Left, -Top);
           using (PaintEventArgs pea = new PaintEventArgs(graphics, paintRect))
           {
@@ -590,6 +588,7 @@ namespace Fenvero.RoSyVision.WinForms.Editor
                 //
                 pea.Graphics.TranslateClip(rect.X, rect.Y);
               }
+              graphics.TranslateTransform(Left, Top);
             }
           }
         }

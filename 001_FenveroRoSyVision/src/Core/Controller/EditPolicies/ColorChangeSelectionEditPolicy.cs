@@ -17,11 +17,13 @@ namespace Fenvero.RoSyVision.Core.Controller.EditPolicies {
         private Color? selectionForegroundColor;
 
         /// <summary>
-        /// Non-null only while a selection colour is applied; RevertColor writes these back and
-        /// clears them.
+        /// Saved while a selection colour is applied (the flags tell which, as an original may be
+        /// null); RevertColor writes these back and clears them.
         /// </summary>
         private Color? originalBackgroundColor;
         private Color? originalForegroundColor;
+        private bool isBackgroundChanged;
+        private bool isForegroundChanged;
 
         /// <summary>
         /// Guards ShowSelection and HideSelection so repeated calls neither re-save the selection
@@ -99,9 +101,8 @@ namespace Fenvero.RoSyVision.Core.Controller.EditPolicies {
         /// <value>True if the color has been changed</value>
         protected virtual bool IsColorChanged {
             get {
-                // Both saved colours are null when nothing has been changed, so this reads false
-                // once RevertColor has run.
-                return originalForegroundColor != null || originalBackgroundColor != null;
+                // Reads false once RevertColor has run.
+                return isForegroundChanged || isBackgroundChanged;
             }
         }
 
@@ -130,15 +131,21 @@ namespace Fenvero.RoSyVision.Core.Controller.EditPolicies {
         protected virtual void ChangeColor(Color? foregroundColor,
                                            Color? backgroundColor) {
 
-            // Only a non-null colour overwrites the saved original. Calling this twice while shown
-            // saves the selection colour as the "original", so the real original is lost.
+            // Only a non-null colour changes a channel, and only its first change saves the
+            // original, so calling this twice while shown keeps the real original.
             if (foregroundColor != null) {
-                originalForegroundColor = HostFigure.ForegroundColor;
+                if (!isForegroundChanged) {
+                    originalForegroundColor = HostFigure.ForegroundColor;
+                    isForegroundChanged = true;
+                }
                 HostFigure.ForegroundColor = foregroundColor;
             }
 
             if (backgroundColor != null) {
-                originalBackgroundColor = HostFigure.BackgroundColor;
+                if (!isBackgroundChanged) {
+                    originalBackgroundColor = HostFigure.BackgroundColor;
+                    isBackgroundChanged = true;
+                }
                 HostFigure.BackgroundColor = backgroundColor;
             }
         }
@@ -150,14 +157,16 @@ namespace Fenvero.RoSyVision.Core.Controller.EditPolicies {
         protected virtual void RevertColor() {
             // Only the channels that were changed are restored, so a channel given a null
             // selection colour keeps whatever it was set to meanwhile.
-            if (originalForegroundColor != null) {
+            if (isForegroundChanged) {
                 HostFigure.ForegroundColor = originalForegroundColor;
                 originalForegroundColor = null;
+                isForegroundChanged = false;
             }
 
-            if (originalBackgroundColor != null) {
+            if (isBackgroundChanged) {
                 HostFigure.BackgroundColor = originalBackgroundColor;
                 originalBackgroundColor = null;
+                isBackgroundChanged = false;
             }
         }
 

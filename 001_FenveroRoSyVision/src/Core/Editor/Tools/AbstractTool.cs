@@ -217,7 +217,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
                 {
                     // In case mouse events aren't occuring, we still need to get a tooltip mouse
                     // point and update the request, if desired, when first becoming active.
-                    this.CurrentInput.MouseLocation = Cursor.Position;
+                    this.CurrentInput.MouseLocation = this.currentViewer.Control.PointToClient(Cursor.Position);
                 }
 
                 // Does nothing while the tool is inactive, because RefreshCursor checks IsActive.
@@ -1106,9 +1106,8 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
         {
             // Signal that we want the current tool to be unloaded at the conclusion of the current
             // request and instead load the EditDomain's default tool.
-            if (this.UnloadWhenFinished || this.FinishWhenExited)
+            if (this.UnloadWhenFinished)
             {
-                // FinishWhenExited also forces unloading, even when UnloadWhenFinished is false.
                 this.EditDomain.LoadDefaultTool();
             }
             else
@@ -1286,8 +1285,8 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
             }
 
             // Cursor.Position takes screen coordinates, and the clamp above uses the client
-            // rectangle with no conversion, so the point given must already suit Cursor.Position.
-            Cursor.Position = location;
+            // rectangle, so the clamped point is converted to the screen.
+            Cursor.Position = CurrentViewer.Control.PointToScreen(location);
         }
 
         /// <summary>

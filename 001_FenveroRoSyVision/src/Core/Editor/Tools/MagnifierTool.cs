@@ -166,7 +166,9 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
             // the exit as handled.
             if (!base.OnViewerExited()) {
                 EraseMagnifierFeedback();
-                Cursor.Show();
+                if (EditorSettings.Default.MagnifierTool_HideCursor) {
+                    Cursor.Show();
+                }
             }
             return true;
         }

@@ -101,8 +101,8 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
         /// <returns>true if handled, false if not</returns>
         protected override bool OnButtonDown(System.Windows.Forms.MouseButtons button)
         {
-            // Only left and right presses may select; any button still moves the tracker into the
-            // drag state below.
+            // Only left and right presses may select; only a left press moves the tracker into the
+            // drag state below, any other ends it.
             if (button == System.Windows.Forms.MouseButtons.Left
                 || button == System.Windows.Forms.MouseButtons.Right)
             {
@@ -117,7 +117,14 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
 
             // The transition runs after the selection attempt, so the attempt only happens on the
             // first press while the state is still initial.
-            this.StateTransition(StateInitial, StateDrag);
+            if (button == System.Windows.Forms.MouseButtons.Left)
+            {
+                this.StateTransition(StateInitial, StateDrag);
+            }
+            else
+            {
+                this.State = StateTerminal;
+            }
             return true;
         }
 
@@ -198,7 +205,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools
             {
                 this.PerformSelection();
             }
-            else
+            else if (!this.CurrentInput.IsControlKeyDown && !this.CurrentInput.IsShiftKeyDown)
             {
                 this.directEditEnabled = true;
             }

@@ -20,7 +20,8 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
         /// </summary>
         private IFigure parentFigure;
         /// <summary>
-        /// Created on first use and added to ParentFigure; stays null while there is no parent.
+        /// Created on first use and added to ParentFigure; stays null while there is no parent, and
+        /// is dropped when it is removed from its parent.
         /// </summary>
         private IFigure feedbackFigure;
 
@@ -74,8 +75,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
                 // The box lives inside the old parent, so it is removed before the parent changes.
                 EraseFeedback();    // if added to old parent, remove from parent.
                 parentFigure = value;
-                // With a feedback figure still cached from the old parent, it is only moved and
-                // resized, not added to the new parent.
+                // A new feedback figure is created in the new parent.
                 UpdateFeedback();
 
                 if (parentFigure != null) {
@@ -157,6 +157,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
                 feedbackFigure.Parent != null) {
                 feedbackFigure.Parent.Remove(feedbackFigure);
             }
+            feedbackFigure = null;
         }
         protected void UpdateFeedback() {
             if (FeedbackFigure == null) {
@@ -213,7 +214,7 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
 
         protected override bool OnButtonDown(MouseButtons button) {
             // Clicks outside the overview's preferred size are ignored, so no drag starts there.
-            if (!new RectangleF(PointF.Empty, ParentFigure.PreferredSize).
+            if (!new RectangleF(ParentFigure.Location, ParentFigure.PreferredSize).
                  Contains(CurrentInput.MouseLocation)) {
                 return false;
             }
@@ -228,6 +229,11 @@ namespace Fenvero.RoSyVision.Core.Editor.Tools {
         }
         protected override bool OnDrag() {
             double x, y;
+
+            // Empty contents give a scale of 0, and no view location can be computed from it.
+            if (ViewportScaleX == 0 || ViewportScaleY == 0) {
+                return false;
+            }
             
             // scale the current world location
             if (CenterToCursor) {

@@ -64,15 +64,16 @@ namespace Fenvero.RoSyVision.Core.Editor.Zoom {
 
 		/// <summary>
 		/// Returns the value in the <see cref="ZoomLevels">collection</see> preceding the first one
-		/// that is not smaller than the <paramref name="currentZoom"/>. If none match, returns
-		/// <see cref="MaxZoom"/> when it is smaller, otherwise <paramref name="currentZoom"/>.
+		/// that is not smaller than the <paramref name="currentZoom"/>, but never more than
+		/// <paramref name="currentZoom"/>. If none match, returns <see cref="MaxZoom"/> when it is
+		/// smaller, otherwise <paramref name="currentZoom"/>.
 		/// </summary>
 		public double GetPreviousZoom(double currentZoom) {
 			// Starts at 1 so a previous element exists. Example: levels 0.5, 1, 2 and current 1.5
 			// give 1.
 			for (int i = 1; i < ZoomLevels.Length; i++) {
 				if (ZoomLevels[i] >= currentZoom) {
-					return ZoomLevels[i-1];
+					return Math.Min(ZoomLevels[i-1], currentZoom);
 				}
 			}
 			// For a current zoom above every level this gives the largest level; with no levels it

@@ -16,6 +16,10 @@ namespace Fenvero.RoSyVision.Core.View.SimpleShapes
 			// A point array is needed for DrawCurve; sized from the point count.
 			PointF[] copy = new PointF[Points.Count];
 			points.CopyTo(copy, 0);
+			// DrawCurve needs at least two points; a shorter curve paints nothing.
+			if (copy.Length < 2) {
+				return;
+			}
 			try {
 				graphics.DrawCurve(Pen, copy);
 			} catch (OutOfMemoryException) {

@@ -128,9 +128,13 @@ namespace Fenvero.RoSyVision.Core.View.WinForms
                 while (!invalidFigures.IsEmpty()) {
                     // Remove one figure at a time and preserve the list order,
                     // such that figures which were invalidated before are
-                    // laid out first (this is generally what is expected to happen)
-                    IFigure figure = invalidFigures[0];
-                    invalidFigures.RemoveAt(0);
+                    // laid out first (this is generally what is expected to happen).
+                    // Other threads add under the lock, so the figure is taken under it too.
+                    IFigure figure;
+                    lock (syncRoot) {
+                        figure = invalidFigures[0];
+                        invalidFigures.RemoveAt(0);
+                    }
                     figure.Validate();
                 }
             } finally {

@@ -17,6 +17,7 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 		private bool originalVisibility;
 		private bool isFeedbackShown;
 		private Color? originalColor;
+		private bool isColorChanged;
 
 		#region Editpart Overrides
 
@@ -90,15 +91,17 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 			if (color.HasValue)
 			{
 				originalColor = HostFigure.ForegroundColor;
+				isColorChanged = true;
 				HostFigure.ForegroundColor = color;
 			}
 		}
 		protected virtual void RevertColor()
 		{
-			if (originalColor.HasValue)
+			if (isColorChanged)
 			{
 				HostFigure.ForegroundColor = originalColor;
 				originalColor = null;
+				isColorChanged = false;
 			}
 		}
 

@@ -217,8 +217,8 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 		protected virtual void DeselectDependentElements()
 		{
 			string mainText;
-			// Only identifying texts are deselected, and only parts that are selectable.
-			IList<IEditPart> parts = GetDependentEditParts(out mainText, true, true);
+			// The same parts as SelectDependentElements selected are deselected.
+			IList<IEditPart> parts = GetDependentEditParts(out mainText);
 			if (CollectionsUtil.IsEmpty(parts))
 			{
 				return;
@@ -250,12 +250,11 @@ namespace Fenvero.RoSyVision.Etka.Controller.EditPolicies
 		/// <param name="editParts"></param>
 		protected void RevealEditParts(IList<IEditPart> editParts)
 		{
-			// RemoveAll acts on the list returned by ToList, so the list passed to Reveal still
-			// holds the text lines.
-			CollectionsUtil.ToList(editParts).
-				RemoveAll((editPart) => DoNotRevealEditPart(editPart));
+			// RemoveAll acts on the list returned by ToList, and that list is passed to Reveal.
+			List<IEditPart> revealed = CollectionsUtil.ToList(editParts);
+			revealed.RemoveAll((editPart) => DoNotRevealEditPart(editPart));
 
-			Viewer.Reveal(editParts);
+			Viewer.Reveal(revealed);
 		}
 
 		private static bool DoNotRevealEditPart(IEditPart editPart)

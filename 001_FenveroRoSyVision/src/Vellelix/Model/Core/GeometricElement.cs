@@ -113,7 +113,7 @@ namespace Fenvero.RoSyVision.Vellelix.Model.Core
 			get {
 				Extern.Clg.CLG_BOX_T bounds;
 				// Extent is queried from the document on every read and never cached.
-				Extern.Igsl.igsl_inqext(VellelixDocument.VellelixHandle, Isn, out bounds);
+				Extern.ErrorCodeException.ThrowOnError(Extern.Igsl.igsl_inqext(VellelixDocument.VellelixHandle, Isn, out bounds));
 				return Geometry.GeometryConverter.ToIRectangle(bounds);
 			}
 		}

@@ -156,7 +156,7 @@ namespace Fenvero.RoSyVision.Vellelix.Model.Elements
       // empty is passed through unchanged.
       if (colorMapFile != null)
         if (colorMapFile.Length > 0 && ! IoPath.IsPathRooted(colorMapFile))
-          colorMapFile = IoPath.Combine(System.Environment.GetEnvironmentVariable("ROSY_PATH"), colorMapFile);
+          colorMapFile = IoPath.Combine(Environment.GetEnvironmentVariable("ROSY_PATH"), colorMapFile);
 
       
       // A zero data length gives an empty buffer that is still pinned and passed on.
@@ -185,9 +185,9 @@ namespace Fenvero.RoSyVision.Vellelix.Model.Elements
       ret.Stride = bytePerLine;
       // ifColor is a byte count per pixel, so 3 gives 24 bits per pixel.
       ret.BitsPerPixel = ifColor * 8;
-      // ret.Bounds is the caller's clipBounds object itself, so setting its width and height below
-      // also changes the rectangle the caller passed in.
-      ret.Bounds = clipBounds;
+      // ret.Bounds is a copy of the caller's clipBounds, so setting its width and height below
+      // leaves the rectangle the caller passed in as it is.
+      ret.Bounds = (IRectangle)clipBounds.Clone();
       ret.Bounds.Width = width;
       ret.Bounds.Height = height;
 

@@ -43,7 +43,7 @@ namespace Fenvero.RoSyVision.Vellelix.Model.Elements
 					vtcOiLst[i] = (CLG_POSLIST2D_T)System.Runtime.InteropServices.Marshal.PtrToStructure(vIlass[i], vtcOiLstType);
 					// The points of a ring follow directly after its header struct, so the data
 					// pointer is the header address plus the struct size.
-					vtcOiLst[i].p = new IntPtr((int)vIlass[i] + System.Runtime.InteropServices.Marshal.SizeOf(vtcOiLstType));
+					vtcOiLst[i].p = new IntPtr((long)vIlass[i] + System.Runtime.InteropServices.Marshal.SizeOf(vtcOiLstType));
 				}
 
 				foreach (CLG_POSLIST2D_T ring in vtcOiLst)

@@ -195,8 +195,8 @@ namespace Fenvero.RoSyVision.Vellelix.Model.Image
             var imageData = new ImageData();
             imageData.Data = pixels;
             imageData.Stride = bmDds.adrdifline;
-            imageData.BitsPerPixel = 2;
-            imageData.Bounds = screenClipBounds;
+            imageData.BitsPerPixel = 1;
+            imageData.Bounds = (IRectangle)screenClipBounds.Clone();
             // Bounds keeps the clip origin but takes the integer size actually rendered, since the
             // casts above drop any fraction.
             imageData.Bounds.Width = bmDds.nrcol;
