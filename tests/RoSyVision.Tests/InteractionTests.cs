@@ -203,6 +203,10 @@ namespace RoSyVision.Tests
             Application.DoEvents();
             Assert.Equal(16, plain.EditPartViewer.Contents.Children.Count);
             Assert.Equal(Color.FromArgb(0, 160, 0).ToArgb(), Shown(plain, 25, 25));
+            // An empty text paints nothing, and the other texts still paint.
+            plain.SetEditorInput(Samples.Write("box 0 0 100 100", "text 24 10 10 5 4 0 \"\"", "text 25 30 30 5 4 0 \"I\""));
+            Application.DoEvents();
+            Assert.Equal(Color.Black.ToArgb(), Shown(plain, 32.5f, 32));
         }
     }
 }
