@@ -1634,8 +1634,9 @@ int bas_resetmsghandler(void) { msghandler = NULL; return OK; }
 /* The value belongs to the environment; the caller must not free it. */
 const char *bas_getenv(const char *name)
 {
-    const char *v = name ? getenv(name) : NULL;
-    return !name ? NULL : v ? v : "";
+    if (!name) return NULL;
+    const char *v = getenv(name);
+    return v ? v : "";
 }
 
 int bas_putenv(const char *name, const char *value)

@@ -51,8 +51,7 @@ namespace Fenvero.RoSyVision.Vellelix
                 foreach (WeakReference weakRef in TrackedElements.Values)
                 {
                     // Dead entries are skipped here but left in the dictionary, and LoadElement
-                    // removes them.
-                    // The target is read once, since it can be collected right after an IsAlive check.
+                    // removes them. The target is read once, as it can be collected at any time.
                     IElement element = weakRef.Target as IElement;
                     if (element != null)
                     {
